@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using BradaRex;
+using BradaRex.Extensions;
+using BradaRex.IO;
+using TalviBex.Colors;
+
+namespace TalviBex.Controls
+{
+	public partial class PlaylistPanel : UserControl, ISubPanel
+	{
+		private const int ALPHA = 192;
+
+		private static Global _g = Global.Instance;
+
+		private Coloration _color = _g.Coloration;
+		private Settings.Setting _setting = _g.Setting;
+		private Playlists.Playlist _list = _g.Playlist;
+
+		private Font _dingbat = _g.DingbatFontGenerator.CreateFont(13, FontStyle.Regular);
+		private Control[] _UILists;
+		private JMButton[] _buttons;
+
+		public PlaylistPanel()
+		{
+			InitializeComponent();
+
+			this.initControlArray();
+			// This must run after initControlArray, which fills _buttons.
+			this.applyFont();
+		}
+
+		private void initControlArray()
+		{
+			this._UILists = new Control[] { this.driveList, this.dirList, this.filelist, this.playlist };
+			this._buttons = new JMButton[] { this.addMediaButton, this.addAllMediaButton, this.removeMediaButton, this.removeAllMediaButton, this.mediaMoveUpButton, this.mediaMoveDownButton };
+		}
+
+		private void applyFont()
+		{
+			foreach (JMButton button in this._buttons) {
+				button.Font = _dingbat;
+			}
+		}
+
+		private void driveList_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			// The directory list moves first, so the file list takes its path from the drive's
+			// current folder.
+			this.dirList.Path = driveList.Drive;
+			this.filelist.Path = dirList.Path;
+		}
+
+		private void driveList_SizeChanged(object sender, EventArgs e)
+		{
+			this.driveList.Invalidate();
+		}
+
+		private void dirList_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			this.filelist.Path = dirList.Path;
+		}
+
+		private void filelist_MouseDoubleClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Left) {
+				_g.Kernel.LoadAndPlay(Path.Combine(this.filelist.Path, this.filelist.FileName));
+			}
+		}
+
+		private void playlist_MouseDoubleClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Left) {
+				// The box's selected index is used directly as the playlist index, which relies on
+				// the two lists staying aligned.
+				_g.PlaylistIndex = this.playlist.SelectedIndex;
+				_g.Kernel.LoadDefault();
+				_g.Kernel.Play();
+			}
+		}
+
+		#region ISubPanel
+
+		public void ApplyColor()
+		{
+			this.playlistLabel.ForeColor = this._color.PrimaryInDark;
+			this.filelistLabel.ForeColor = this._color.PrimaryInDark;
+			foreach (Control UI in this._UILists) {
+				UI.BackColor = Color.White;
+				UI.ForeColor = this._color.MixedInDark;
+			}
+
+			foreach (JMButton button in this._buttons) {
+				// An alpha of 192 out of 255 makes the button background about three quarters
+				// opaque.
+				Color c = Color.FromArgb(ALPHA, _color.MixedInBright);
+				button.BackColor = c;
+				button.ForeColor = this._color.MixedInMiddle;
+				button.GlossColor = this._color.BrightTranslucentBackground;
+			}
+		}
+
+		public void LoadSetting()
+		{
+			// An empty saved folder is skipped. A folder that no longer exists throws and is
+			// ignored, leaving the lists where they were.
+			if (this._setting.RememberFolder && this._setting.Folder != string.Empty) {
+				try {
+					this.driveList.Drive = this._setting.Folder;
+					this.dirList.Path = this._setting.Folder;
+					this.filelist.Path = this._setting.Folder;
+				}
+				catch { }
+			}
+		}
+
+		public void SaveSetting()
+		{
+			// The folder is stored whether or not RememberFolder is set; that flag is checked only
+			// when loading.
+			this._setting.Folder = this.dirList.Path;
+		}
+
+		#endregion
+
+		private void addMediaButton_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (this.filelist.SelectedItems.Count == 0) { return; }
+
+			foreach (object item in this.filelist.SelectedItems) {
+				// Every path goes into the box and into _list together, so a box index always
+				// names the same _list entry.
+				this.playlist.Items.Add(Path.Combine(this.filelist.Path, item.ToString()));
+				this._list.Add(Path.Combine(this.filelist.Path, item.ToString()));
+			}
+		}
+
+		private void addAllMediaButton_MouseClick(object sender, MouseEventArgs e)
+		{
+			foreach (string item in this.filelist) {
+				this.playlist.Items.Add(Path.Combine(this.filelist.Path, item));
+				this._list.Add(Path.Combine(this.filelist.Path, item));
+			}
+		}
+
+		private void removeMediaButton_MouseClick(object sender, MouseEventArgs e)
+		{
+			int selectedItemCount = this.playlist.SelectedIndices.Count;
+			// Walk the selected indices from last to first, so removing one entry never shifts the
+			// indices still waiting to be removed. Each index is removed from _list before the box
+			// item, keeping both collections in the same order.
+			for(int i = selectedItemCount - 1; i >= 0; i--){
+				this._list.Remove(this.playlist.SelectedIndices[i], 1);
+				this.playlist.Items.RemoveAt(this.playlist.SelectedIndices[i]);
+			}
+		}
+
+		private void removeAllMediaButton_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (this.playlist.Items.Count == 0) { return; }
+
+			switch (MessageBox.Show(
+				"Playlist not saved, do you want to save it?",
+				"Clear playlist",
+				MessageBoxButtons.YesNoCancel,
+				MessageBoxIcon.Question,
+				MessageBoxDefaultButton.Button3)) {
+				case DialogResult.Cancel:
+					return;
+				case DialogResult.Yes:
+				case DialogResult.No:
+				// Yes and No both clear the lists; only Cancel leaves them untouched.
+				default:
+					this.playlist.Items.Clear();
+					this._list.Clear();
+					break;
+			}
+		}
+	}
+}
