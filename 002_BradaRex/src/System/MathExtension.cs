@@ -19,7 +19,7 @@ namespace System
             return dividend >= 0 ? dividend % divisor : ( dividend % divisor + divisor ) % divisor;
         }
 
-        public static decimal Modulo( decimal dividend, decimal divisor )
+        public static decimal Modulo( this decimal dividend, decimal divisor )
         {
             return dividend >= 0 ? dividend % divisor : ( dividend % divisor + divisor ) % divisor;
         }

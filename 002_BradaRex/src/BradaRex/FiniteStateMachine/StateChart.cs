@@ -13,7 +13,7 @@ namespace BradaRex.FiniteStateMachine {
     /// <typeparam name="T">
     /// Type of State Token.
     /// </typeparam>
-    public class StateChart<T> : UserControl {
+    public class StateChart<T> : System.Windows.Forms.UserControl {
         /// <summary>
         /// When true, each state is drawn with the ToString() of its State object instead of its
         /// name.

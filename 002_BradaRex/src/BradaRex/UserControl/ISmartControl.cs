@@ -1,6 +1,8 @@
 using System.Drawing;
 
 namespace BradaRex.UserControl {
+    using Image = System.Drawing.Image;
+
     /// <summary>
     /// 会反映鼠标控制事件的控件接口
     /// </summary>

@@ -4,6 +4,8 @@ using System.Windows.Forms;
 
 namespace BradaRex.UserControl
 {
+	using Image = System.Drawing.Image;
+
 	/// <summary>
 	/// Swaps the bound control's picture through reflection as the control is enabled, hovered,
 	/// pressed or toggled. Each state has its own image for the switched and unswitched modes.

@@ -429,7 +429,7 @@ namespace System.Windows.Forms
 
         private void InitializeComponent()
         {
-            this.components = new ComponentModel.Container();
+            this.components = new System.ComponentModel.Container();
         }
     }
 }

@@ -6,7 +6,6 @@ namespace System.Windows.Forms
     using System.Runtime.InteropServices;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using BradaRex.Utils;
 
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     [ComVisible(true)]
