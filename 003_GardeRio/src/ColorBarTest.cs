@@ -79,7 +79,7 @@ namespace GardeRio
             // barColor
             // 
             this.barColor.BackColor = System.Drawing.Color.Maroon;
-            this.barColor.BarDirection = System.Windows.Forms.Direction.Left_To_Right;
+            this.barColor.BarDirection = System.Windows.Forms.Direction.Rightward;
             this.barColor.CausesValidation = false;
             this.barColor.ForeColor = System.Drawing.SystemColors.ActiveCaption;
             this.barColor.Location = new System.Drawing.Point(12, 50);

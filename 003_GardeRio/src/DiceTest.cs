@@ -95,7 +95,7 @@ namespace GardeRio
             this.dice3.Name = "dice3";
             this.dice3.RoundAngle = 0.6F;
             this.dice3.Size = new System.Drawing.Size(76, 76);
-            this.dice3.Style = System.Windows.Forms.SixSidedDiceStyle.FiveCorners;
+            this.dice3.Style = System.Windows.Forms.SixSidedDiceStyle.None;
             this.dice3.TabIndex = 3;
             this.dice3.TabStop = false;
             this.dice3.Text = null;
@@ -113,7 +113,7 @@ namespace GardeRio
             this.dice2.Name = "dice2";
             this.dice2.RoundAngle = 0.3F;
             this.dice2.Size = new System.Drawing.Size(76, 76);
-            this.dice2.Style = System.Windows.Forms.SixSidedDiceStyle.ThreeBlackScallop;
+            this.dice2.Style = System.Windows.Forms.SixSidedDiceStyle.Alternative3;
             this.dice2.TabIndex = 2;
             this.dice2.TabStop = false;
             this.dice2.Text = null;
@@ -131,7 +131,7 @@ namespace GardeRio
             this.dice1.Name = "dice1";
             this.dice1.RoundAngle = 0.5F;
             this.dice1.Size = new System.Drawing.Size(76, 76);
-            this.dice1.Style = System.Windows.Forms.SixSidedDiceStyle.Uniteration11;
+            this.dice1.Style = System.Windows.Forms.SixSidedDiceStyle.Alternative1 | System.Windows.Forms.SixSidedDiceStyle.BiggerDot1;
             this.dice1.TabIndex = 0;
             this.dice1.TabStop = false;
             this.dice1.Text = null;
@@ -172,9 +172,9 @@ namespace GardeRio
             // Windows フォーム デザイナ サポートに必要です。
             //
             InitializeComponent();
-            // Runs after InitializeComponent, so this style replaces the designer's FiveCorners
+            // Runs after InitializeComponent, so this style replaces the designer's None
             // for dice3.
-            dice3.Style = SixSidedDiceStyle.ThreeBlackEyes_Symmetry;
+            dice3.Style = SixSidedDiceStyle.Alternative3 | SixSidedDiceStyle.CompactDots;
         }
 
         private void roll1_Click(object sender, EventArgs e)

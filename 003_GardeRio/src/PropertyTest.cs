@@ -71,6 +71,8 @@ namespace GardeRio
             // Reads the file named for the format selected now, so it must have been saved under
             // the same selection.
             TestType t = this.s.LoadProperty("TEST_OUTPUT." + this.ext, null, null);
+            if (t == null)
+                return;
             this.Doc.Text = t._doc;
             this.Number.Value = t._number;
             this.Flag.Checked = t._flag;
@@ -88,6 +90,8 @@ namespace GardeRio
         private void btnDecLoad_Click(object sender, EventArgs e)
         {
             TestType t = this.s.LoadProperty("TEST_OUTPUT." + this.ext + ".AES", new AESEncryptor(), KEY);
+            if (t == null)
+                return;
             this.Doc.Text = t._doc;
             this.Number.Value = t._number;
             this.Flag.Checked = t._flag;

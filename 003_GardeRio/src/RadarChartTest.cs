@@ -41,7 +41,7 @@ namespace GardeRio
             this.radarChart1.BackColor = System.Drawing.Color.Transparent;
             this.radarChart1.CalibrationColor = System.Drawing.Color.DarkGray;
             this.radarChart1.CalibrationFont = new System.Drawing.Font("Arial", 10F);
-            this.radarChart1.CalibrationNumber = BradaRex.UserControl.CalibrationNumberMode.Auto;
+            this.radarChart1.CalibrationNumber = BradaRex.UserControl.CalibrationNumberMode.Major;
             this.radarChart1.CalibrationNumberColor = System.Drawing.Color.DimGray;
             this.radarChart1.CalibrationRatio = 0.1D;
             this.radarChart1.CalibrationWidth = 2F;
@@ -73,7 +73,7 @@ namespace GardeRio
             this.radarChart1.NeedleWidth = 2F;
             this.radarChart1.NumberColor = System.Drawing.Color.Blue;
             this.radarChart1.NumberFont = new System.Drawing.Font("Arial", 10.2F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.radarChart1.NumberPosition = System.Windows.Forms.RadarChartNumberPosition.Outside;
+            this.radarChart1.NumberPosition = System.Windows.Forms.RadarChartNumberPosition.OnBorder;
             this.radarChart1.Size = new System.Drawing.Size(356, 356);
             this.radarChart1.Spoke = 7;
             this.radarChart1.SpokeColor = System.Drawing.Color.Black;
@@ -157,13 +157,13 @@ namespace GardeRio
                 case "LINEAR":
                     // Every model here is built with (0, 22), unlike the designer's linear model
                     // with Minimum 0 and Maximum 100.
-                    return new LinearSpaceModel(0,22);
+                    return new LinearSpaceModel(0d,22d);
                 case "EXPONENTIAL":
-                    return new ExponentialSpaceModel(0,22);
+                    return new ExponentialSpaceModel(0d,22d);
                 case "LOGARITHMIC":
-                    return new LogarithmicSpaceModel(0,22);
+                    return new LogarithmicSpaceModel(0d,22d);
                 case "SQUAREROOT":
-                    return new SquareRootSpaceModel(0,22);
+                    return new SquareRootSpaceModel(0d,22d);
                 default:
                     return null;
             }

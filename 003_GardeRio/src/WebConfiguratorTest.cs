@@ -34,7 +34,15 @@ namespace GardeRio
 
         ~WebConfiguratorTest()
         {
-            _cfg.Stop();
+            if (_cfg != null)
+                _cfg.Stop();
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (_cfg != null)
+                _cfg.Stop();
+            base.OnFormClosed(e);
         }
 
         /// <summary>

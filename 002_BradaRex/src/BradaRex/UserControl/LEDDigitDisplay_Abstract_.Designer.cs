@@ -77,7 +77,7 @@ namespace BradaRex.UserControl
         public bool TabStop { get; set; }
 
         [Browsable( false ), Bindable( false )]
-        public override string Text { get; set; }
+        public override string Text { get { return base.Text; } set { base.Text = value; } }
         
         #endregion
 

@@ -390,7 +390,11 @@ namespace BradaRex.WebConfigurator
 				return;
 			}
 
-			Icon.Save(r.OutputStream);
+			using (var ms = new MemoryStream())
+			{
+				Icon.Save(ms);
+				ms.WriteTo(r.OutputStream);
+			}
 			r.Close();
 		}
 
@@ -1167,6 +1171,8 @@ namespace BradaRex.WebConfigurator
 				}
 			}
 			catch (HttpListenerException) { }
+			// Mono reports a listener stopped while waiting as disposed.
+			catch (ObjectDisposedException) { }
 		}
 	}
 }

@@ -42,7 +42,7 @@ namespace BradaRex.FileSystem.PropertyController
 			if (encryptor != null) {
 				fs.Seek(0, SeekOrigin.Begin);
 				byte[] content = new BinaryReader(fs).ReadBytes((int)fs.Length);
-				byte[] cipher = encryptor.Encrypt(content, key);
+				byte[] cipher = key == null ? encryptor.Encrypt(content) : encryptor.Encrypt(content, key);
 				fs.Close();
 				fs = new FileStream(filename, FileMode.Open, FileAccess.Write, FileShare.None);
 				fs.Write(cipher, 0, cipher.Length);
@@ -69,7 +69,8 @@ namespace BradaRex.FileSystem.PropertyController
 			if (decryptor != null) {
 				tempFileName = getTempFile();
 				tfs = new FileStream(tempFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
-				byte[] plain = decryptor.Decrypt(new BinaryReader(fs).ReadBytes((int)fs.Length), key);
+				byte[] cipher = new BinaryReader(fs).ReadBytes((int)fs.Length);
+				byte[] plain = key == null ? decryptor.Decrypt(cipher) : decryptor.Decrypt(cipher, key);
 				tfs.Write(plain, 0, plain.Length);
 				tfs.Seek(0, SeekOrigin.Begin);
 			} 

@@ -333,7 +333,8 @@ namespace System.Windows.Forms
 		[global::System.ComponentModel.Bindable(false)]
 		public override string Text
 		{
-			get;set;
+			get { return base.Text; }
+			set { base.Text = value; }
 		}
 		
 		/// <summary>

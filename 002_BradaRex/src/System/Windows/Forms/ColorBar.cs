@@ -193,7 +193,7 @@ namespace System.Windows.Forms
         /// </summary>
         [Bindable( false )]
         [Browsable( false )]
-        public override string Text { get; set; }
+        public override string Text { get { return base.Text; } set { base.Text = value; } }
 
 
         /// <summary>

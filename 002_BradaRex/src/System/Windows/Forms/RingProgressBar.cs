@@ -270,8 +270,8 @@ namespace System.Windows.Forms
         [Bindable(false)]
         public override string Text
         {
-            get;
-            set;
+            get { return base.Text; }
+            set { base.Text = value; }
         }
         #endregion
 

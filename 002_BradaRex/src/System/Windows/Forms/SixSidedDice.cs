@@ -229,7 +229,7 @@ namespace System.Windows.Forms
         public bool TabStop { get; set; }
         [Bindable(false)]
         [Browsable(false)]
-        public override string Text { get; set; }
+        public override string Text { get { return base.Text; } set { base.Text = value; } }
 
 /*==================================Graphic=======================================*/
         /// <summary>

@@ -50,8 +50,8 @@ namespace System.Runtime.Serialization.Formatters.Json {
         /// Deserialized object.
         /// </returns>
         public object Deserialize(Stream serializationStream) {
-            // Disposing the reader also closes the caller's stream.
-            using (StreamReader reader = new StreamReader(serializationStream)) {
+            // The reader leaves the caller's stream open.
+            using (StreamReader reader = new StreamReader(serializationStream, System.Text.Encoding.UTF8, true, 1024, true)) {
                 return _json.Deserialize(reader.ReadToEnd(), _type);
             }
         }
@@ -65,9 +65,9 @@ namespace System.Runtime.Serialization.Formatters.Json {
         /// Object.
         /// </param>
         public void Serialize(Stream serializationStream, object graph) {
-            // Disposing the writer flushes the JSON and closes the caller's stream; the text is
-            // written as UTF-8 without a byte order mark.
-            using (StreamWriter writer = new StreamWriter(serializationStream)) {
+            // Disposing the writer flushes the JSON and leaves the caller's stream open; the text
+            // is written as UTF-8 without a byte order mark.
+            using (StreamWriter writer = new StreamWriter(serializationStream, new System.Text.UTF8Encoding(false), 1024, true)) {
                 writer.Write(_json.Serialize(graph));
             }
         }
