@@ -15,6 +15,8 @@ namespace TalviBex
         /// </summary>
         private PrivateFontCollection _fonts;
 
+        private static readonly bool UNIX = Environment.OSVersion.Platform == PlatformID.Unix;
+
         #region Constructor
 
         /// <summary>
@@ -35,13 +37,22 @@ namespace TalviBex
         private void initFont()
         {
             _fonts = new PrivateFontCollection();
-            // AddMemoryFont takes a pointer, so the embedded font bytes are copied into unmanaged
-            // memory first.
-            int length = Resource.JMFont.Length;
-            IntPtr iPtr = Marshal.AllocCoTaskMem(length);
-            Marshal.Copy(Resource.JMFont, 0, iPtr, length);
-            _fonts.AddMemoryFont(iPtr, length);
-            Marshal.FreeCoTaskMem(iPtr);
+            // GDI+ reads a font as long as it is used, so the embedded font is loaded from a file
+            // of its own. libgdiplus draws the fonts of a private collection as empty boxes, so
+            // under Mono the file goes to the user's font folder, where the font is found by name.
+            byte[] font = Resource.JMFont;
+            string folder = System.IO.Path.GetTempPath();
+            if (UNIX)
+            {
+                folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "fonts");
+                System.IO.Directory.CreateDirectory(folder);
+            }
+            string file = System.IO.Path.Combine(folder, "TalviBex.JMFont." + font.Length + ".ttf");
+            if (!System.IO.File.Exists(file) || new System.IO.FileInfo(file).Length != font.Length)
+            {
+                System.IO.File.WriteAllBytes(file, font);
+            }
+            _fonts.AddFontFile(file);
         }
 
         #endregion
@@ -58,7 +69,8 @@ namespace TalviBex
         {
             // Uses the first family in the collection, which is the one loaded from the embedded
             // font.
-            return new Font(_fonts.Families[0], size, style);
+            FontFamily family = _fonts.Families[0];
+            return UNIX ? new Font(family.Name, size, style) : new Font(family, size, style);
         }
 
         #endregion

@@ -290,7 +290,7 @@ namespace TalviBex
             this.playbackBalance.BarColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(238)))), ((int)(((byte)(238)))));
             this.playbackBalance.CalibrationColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(238)))), ((int)(((byte)(238)))));
             this.playbackBalance.CalibrationFont = new System.Drawing.Font("Arial", 6F);
-            this.playbackBalance.CalibrationNumber = BradaRex.UserControl.CalibrationNumberMode.StartAndEnd;
+            this.playbackBalance.CalibrationNumber = BradaRex.UserControl.CalibrationNumberMode.Major;
             this.playbackBalance.CalibrationNumberColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(238)))), ((int)(((byte)(238)))));
             this.playbackBalance.CalibrationRatio = 0.2D;
             this.playbackBalance.CalibrationWidth = 1.2F;
@@ -483,7 +483,7 @@ namespace TalviBex
             this.playbackVolume.BarColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(238)))), ((int)(((byte)(238)))));
             this.playbackVolume.CalibrationColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(238)))), ((int)(((byte)(238)))));
             this.playbackVolume.CalibrationFont = new System.Drawing.Font("Arial", 6F);
-            this.playbackVolume.CalibrationNumber = BradaRex.UserControl.CalibrationNumberMode.StartAndEnd;
+            this.playbackVolume.CalibrationNumber = BradaRex.UserControl.CalibrationNumberMode.Major;
             this.playbackVolume.CalibrationNumberColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(238)))), ((int)(((byte)(238)))));
             this.playbackVolume.CalibrationRatio = 0.2D;
             this.playbackVolume.CalibrationWidth = 1.2F;
@@ -544,7 +544,7 @@ namespace TalviBex
             this.playbackProgress.BarColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(238)))), ((int)(((byte)(238)))));
             this.playbackProgress.CalibrationColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(238)))), ((int)(((byte)(238)))));
             this.playbackProgress.CalibrationFont = new System.Drawing.Font("Arial", 6F);
-            this.playbackProgress.CalibrationNumber = BradaRex.UserControl.CalibrationNumberMode.StartAndEnd;
+            this.playbackProgress.CalibrationNumber = BradaRex.UserControl.CalibrationNumberMode.Major;
             this.playbackProgress.CalibrationNumberColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(238)))), ((int)(((byte)(238)))));
             this.playbackProgress.CalibrationRatio = 0.3D;
             this.playbackProgress.CalibrationWidth = 1.2F;
@@ -1040,11 +1040,11 @@ namespace TalviBex
         {
             switch (status)
             {
-                case PlayerStatus.Loaded:
+                case PlayerStatus.Stopped:
                 case PlayerStatus.Paused:
                     playButton.Text = PLAY;
                     break;
-                case PlayerStatus.Played:
+                case PlayerStatus.Playing:
                     playButton.Text = PAUSE;
                     break;
             }
@@ -1055,15 +1055,14 @@ namespace TalviBex
         {
             switch (_kernel.Status)
             {
-                case PlayerStatus.Empty:
+                case PlayerStatus.NoMedia:
                     if (_kernel.LoadDefault()) _kernel.Play();
                     break;
-                case PlayerStatus.Loaded:
+                case PlayerStatus.Stopped:
                 case PlayerStatus.Paused:
                     _kernel.Play();
                     break;
-                case PlayerStatus.Played:
-                case PlayerStatus.Ended:
+                case PlayerStatus.Playing:
                     _kernel.Pause();
                     break;
             }

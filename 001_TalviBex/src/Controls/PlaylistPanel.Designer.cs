@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using BradaRex;
-using BradaRex.Extensions;
 using TalviBex.Colors;
 
 namespace TalviBex.Controls
@@ -41,15 +40,15 @@ namespace TalviBex.Controls
 			this.driveList = new System.Windows.Forms.DriveComboBox();
 			this.dirList = new System.Windows.Forms.DirListBox();
 			this.fileLayout = new System.Windows.Forms.TableLayoutPanel();
-			this.addAllMediaButton = new BradaRex.JMButton();
+			this.addAllMediaButton = new TalviBex.Controls.JMButton();
 			this.filelist = new System.Windows.Forms.FileListBox();
-			this.addMediaButton = new BradaRex.JMButton();
+			this.addMediaButton = new TalviBex.Controls.JMButton();
 			this.filelistLabel = new System.Windows.Forms.Label();
 			this.playlistLayout = new System.Windows.Forms.TableLayoutPanel();
-			this.mediaMoveDownButton = new BradaRex.JMButton();
-			this.mediaMoveUpButton = new BradaRex.JMButton();
-			this.removeAllMediaButton = new BradaRex.JMButton();
-			this.removeMediaButton = new BradaRex.JMButton();
+			this.mediaMoveDownButton = new TalviBex.Controls.JMButton();
+			this.mediaMoveUpButton = new TalviBex.Controls.JMButton();
+			this.removeAllMediaButton = new TalviBex.Controls.JMButton();
+			this.removeMediaButton = new TalviBex.Controls.JMButton();
 			this.playlistLabel = new System.Windows.Forms.Label();
 			this.playlist = new System.Windows.Forms.ListBox();
 			((System.ComponentModel.ISupportInitialize)(this.playlistSpliter)).BeginInit();

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using BradaRex;
-using BradaRex.Extensions;
-using BradaRex.IO;
 using TalviBex.Colors;
 
 namespace TalviBex.Controls

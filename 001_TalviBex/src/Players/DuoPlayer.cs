@@ -340,7 +340,7 @@ namespace TalviBex.Players
             if ((_left.Status == PlayerStatus.Stopped)&&
                 (_right.Status == PlayerStatus.Stopped))
             {
-                if (_loop != LoopMode.None)
+                if (_loop != LoopMode.NoLoop)
                 {
                     // Stop resets both positions to 0, so the following Play treats it as a fresh
                     // start and applies the skips again.

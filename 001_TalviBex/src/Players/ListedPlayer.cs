@@ -360,7 +360,7 @@ namespace TalviBex.Players
             }
 
             //顺序播放
-            if (_sequence == SequenceMode.Sequence)
+            if (_sequence == SequenceMode.Normal)
             {
                 //是最后一个,可能循环，不能循环
 
@@ -421,7 +421,7 @@ namespace TalviBex.Players
             }
 
             //顺序播放
-            if (_sequence == SequenceMode.Sequence)
+            if (_sequence == SequenceMode.Normal)
             {
                 //是第一个,可能循环，不能循环
 

@@ -114,9 +114,9 @@ namespace BradaRex.Media
                 {
                     value = 0;
                 }
-                else if (value > _length)
+                else if (value > Length)
                 {
-                    value = _length;
+                    value = Length;
                 }
 
 

@@ -33,6 +33,12 @@ namespace BradaRex.Media
 
         private void _wmp_MediaFailed(object sender, ExceptionEventArgs e)
         {
+            // A failed open ends the wait and leaves no media, so open reports the failure.
+            if (_waitOpen)
+            {
+                _waitOpen = false;
+                _wmp.Close();
+            }
             OnError(-1, e.ErrorException.Message);
         }
 
@@ -56,8 +62,8 @@ namespace BradaRex.Media
 
                 _wmp.Open(new Uri(path));
 
-                // Pumps the message loop until MediaOpened clears _waitOpen, so open blocks the
-                // caller; MediaFailed does not clear it.
+                // Pumps the message loop until MediaOpened or MediaFailed clears _waitOpen, so open
+                // blocks the caller.
                 for (int i = 0; _waitOpen && i < int.MaxValue; i++)
                 {
                     System.Windows.Forms.Application.DoEvents();

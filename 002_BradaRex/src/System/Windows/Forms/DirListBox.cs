@@ -118,8 +118,7 @@ namespace System.Windows.Forms {
         public string get_DirList(int index) {
             // Items are the chain of ancestor paths followed by the subdirectories; _level is the
             // number of ancestor entries. Index 0 here maps to the first subdirectory.
-            int start = SelectedIndex - _level;
-            if (start < 0) return string.Empty;
+            if (index < 0 || index + _level >= base.Items.Count) return string.Empty;
             return base.Items[index + _level].ToString();
         }
         /// <summary>
@@ -241,21 +240,22 @@ namespace System.Windows.Forms {
             foreach (string item in parsePath(path))
                 base.Items.Add(item);
             try {
-                // The trailing backslash is added so a bare drive such as "C:" lists the drive
+                // The trailing separator is added so a bare drive such as "C:" lists the drive
                 // root instead of the drive's current directory.
-                foreach (string item in Directory.GetDirectories(path + "\\")) {
+                string sep = System.IO.Path.DirectorySeparatorChar.ToString();
+                foreach (string item in Directory.GetDirectories(path.EndsWith(sep) ? path : path + sep)) {
                     base.Items.Add(item);
                 }
             }
             catch (IOException) { /* Invalid path! */ }
             catch (UnauthorizedAccessException) { /* Administrator's right required! */ }
 
-            // The Change event fires before _level and _path are updated, so handlers still see
-            // the previous Path.
+            // The Change event fires after _level and _path are updated, so handlers see the new
+            // Path.
             if (path != _path) {
-                OnChange(new EventArgs());
                 _level = getDirLevel(path);
                 _path = path;
+                OnChange(new EventArgs());
             }
         }
         /// <summary>
@@ -266,11 +266,13 @@ namespace System.Windows.Forms {
         /// </param>
         protected virtual string[] parsePath(string path) {
             // Each token is the prefix path up to that segment: "C:\a\b" gives "C:", "C:\a",
-            // "C:\a\b".
-            string[] list = path.Split('\\');
+            // "C:\a\b"; "/a/b" gives "/", "/a", "/a/b".
+            char sep = System.IO.Path.DirectorySeparatorChar;
+            string[] list = path.TrimEnd(sep).Split(sep);
             for (int i = 1; i < list.Length; ++i) {
-                list[i] = string.Format("{0}\\{1}", list[i - 1], list[i]);
+                list[i] = list[i - 1] + sep + list[i];
             }
+            if (list[0].Length == 0) list[0] = sep.ToString();
             return list;
         }
         /// <summary>
@@ -280,7 +282,8 @@ namespace System.Windows.Forms {
         /// The target.
         /// </param>
         protected string parseDirName(string path) {
-            int pos = path.LastIndexOf('\\');
+            if (path.Length == 1) return path;
+            int pos = path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             ++pos;
             return path.Substring(pos, path.Length - pos);
         }
@@ -292,9 +295,10 @@ namespace System.Windows.Forms {
         /// The directory.
         /// </param>
         protected int getDirLevel(string path) {
-            // The depth equals the number of backslash-separated segments: "C:\a\b" gives 3, and
-            // "C:" gives 1.
-            return path.Split('\\').Length;
+            // The depth equals the number of separated segments: "C:\a\b" gives 3, and "C:" or
+            // "/" gives 1.
+            char sep = System.IO.Path.DirectorySeparatorChar;
+            return path.TrimEnd(sep).Split(sep).Length;
         }
         #endregion Important Method
 

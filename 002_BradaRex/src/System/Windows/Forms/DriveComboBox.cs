@@ -64,15 +64,16 @@ namespace System.Windows.Forms
             get
             {
                 if( SelectedItem == null ) return string.Empty;
-                return SelectedItem.ToString().Substring( 0, 2 );
+                return driveName( SelectedItem.ToString() );
             }
             set
             {
                 if( value.Length == 0 ) throw new ArgumentNullException( "Drive should not be empty." );
                 
+                string root = driveName( Path.GetPathRoot( value ) );
                 foreach( DriveInfo info in base.Items )
                 {
-                    if( info.Name.Substring( 0, 1 ) == value.Substring( 0, 1 ).ToUpper() )
+                    if( string.Equals( driveName( info.Name ), root, StringComparison.OrdinalIgnoreCase ) )
                     {
                         this.SelectedItem = info;
                         return;
@@ -189,16 +190,34 @@ namespace System.Windows.Forms
             }
         }
 
+        /// <summary>
+        /// True while the items are rebuilt: Mono's Items.Clear() calls Refresh().
+        /// </summary>
+        private bool _initializing;
+
         protected void initDriveInfo()
         {
+            // The chosen drive stays chosen when the list is rebuilt.
+            string drive = SelectedItem == null ? Environment.CurrentDirectory : Drive;
+            _initializing = true;
             base.Items.Clear();
             base.Items.AddRange( DriveInfo.GetDrives() );
-            
-            Drive = Environment.CurrentDirectory;
+            _initializing = false;
+
+            Drive = drive;
+        }
+
+        /// <summary>
+        /// A drive's name without its trailing separator ("C:" for "C:\"); the root "/" stays.
+        /// </summary>
+        protected static string driveName( string name )
+        {
+            return name.Length > 1 ? name.TrimEnd( Path.DirectorySeparatorChar ) : name;
         }
 
         protected override void OnDrawItem( DrawItemEventArgs e )
         {
+            if( e.Index < 0 ) return;
             Brush textBrush = new SolidBrush( ForeColor );
 
             Rectangle _bound = e.Bounds;
@@ -243,7 +262,7 @@ namespace System.Windows.Forms
 
         protected string infoToString( DriveInfo info )
         {
-            string display = info.Name.Substring( 0, 2 );
+            string display = driveName( info.Name );
             try
             {
                 if( _volumeLabel )
@@ -257,7 +276,7 @@ namespace System.Windows.Forms
 
         public override void Refresh()
         {
-            initDriveInfo();
+            if( !_initializing ) initDriveInfo();
             base.Refresh();
         }
 

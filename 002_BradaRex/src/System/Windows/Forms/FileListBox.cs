@@ -11,7 +11,7 @@ namespace System.Windows.Forms
 	public class FileListBox : ListBox, IEnumerable<string>
 	{
 		/// <summary>
-		/// Raised by OnPathChange. The setters shown here do not call it.
+		/// Raised by OnPathChange when Path changes.
 		/// </summary>
 		public event EventHandler PathChange;
 		protected virtual void OnPathChange(EventArgs e)
@@ -214,6 +214,7 @@ namespace System.Windows.Forms
 				_pattern = value;
 				buildPatternList();
 				refreshFileList();
+				OnPatternChange(EventArgs.Empty);
 			}
 		}
 
@@ -344,6 +345,7 @@ namespace System.Windows.Forms
 
 			_path = path;
 			refreshFileList();
+			OnPathChange(EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -354,9 +356,10 @@ namespace System.Windows.Forms
 			base.Items.Clear();
 			try
 			{
-				// The trailing backslash makes a bare drive name like "C:" list the root rather
+				// The trailing separator makes a bare drive name like "C:" list the root rather
 				// than that drive's current directory.
-				foreach(string filename in Directory.GetFiles(_path + "\\"))
+				string sep = global::System.IO.Path.DirectorySeparatorChar.ToString();
+				foreach(string filename in Directory.GetFiles(_path.EndsWith(sep) ? _path : _path + sep))
 				{
 					if (checkVisible(filename))
 					{
@@ -394,11 +397,16 @@ namespace System.Windows.Forms
 					return false;
 				}
 			}
+			if (!_archive)
+			{
+				if (checkAttribute(fileAttr, FileAttributes.Archive))
+				{
+					return false;
+				}
+			}
 			if (!_normal)
 			{
 				// Only a file whose attributes equal exactly Normal counts as having no attribute.
-				// Archive is never filtered in this method, so the Archive setting only triggers a
-				// refresh.
 				if (fileAttr == FileAttributes.Normal)
 				{
 					return false;
@@ -421,9 +429,9 @@ namespace System.Windows.Forms
 			}
 			foreach (BradaRex.Text.Pattern pattern in _patternList)
 			{
-				// Matching is run on the full path that GetFiles returns, not on the bare file
-				// name.
-				if (pattern.IsMatch(filename, 0))
+				// Matching is run on the bare file name, not on the full path that GetFiles
+				// returns.
+				if (pattern.IsMatch(parseFileName(filename), 0))
 				{
 					return true;
 				}
@@ -438,9 +446,9 @@ namespace System.Windows.Forms
 		/// <returns></returns>
 		protected string parseFileName(string path)
 		{
-			int location = path.LastIndexOf('\\');
+			int location = path.LastIndexOf(global::System.IO.Path.DirectorySeparatorChar);
 			++location;
-			// When there is no backslash, LastIndexOf gives -1 and the increment makes it 0, so
+			// When there is no separator, LastIndexOf gives -1 and the increment makes it 0, so
 			// the whole string is returned. For example, "C:\a\b.txt" gives "b.txt".
 			return path.Substring(location, path.Length - location);
 		}
