@@ -841,6 +841,7 @@ namespace TalviBex
             _kernel.StatusChanged += _kernel_StatusChanged;
             _kernel.PlaybackProgressChanged += _kernel_PlaybackProgressChanged;
             _kernel.PlaybackCompleted += _kernel_PlaybackCompleted;
+            _kernel.Error += _kernel_Error;
         }
 
         private void initControlArray()
@@ -1027,6 +1028,11 @@ namespace TalviBex
 
         private void _kernel_PlaybackCompleted(object sender, EventArgs e)
         {
+        }
+
+        private void _kernel_Error(object sender, int ID, string msg)
+        {
+            message.Text = msg;
         }
 
         private void _kernel_MediaChanged(object sender, String data)

@@ -52,19 +52,13 @@ namespace System.Windows.Media
 
     public class MediaPlayer
     {
-        private readonly System.Windows.Forms.Timer _clock = new System.Windows.Forms.Timer();
+        private System.Windows.Forms.Timer _clock;
         private readonly Diagnostics.Stopwatch _watch = new Diagnostics.Stopwatch();
         private Uri _source;
         private bool _opening;
         private Duration _duration;
         private TimeSpan _position;
         private double _speedRatio = 1;
-
-        public MediaPlayer()
-        {
-            _clock.Interval = 15;
-            _clock.Tick += tick;
-        }
 
         public event EventHandler MediaOpened;
         public event EventHandler MediaEnded;
@@ -123,12 +117,19 @@ namespace System.Windows.Media
             Close();
             _source = source;
             _opening = true;
+            // A new timer for each file: a WinForms timer does not tick again while its own Tick
+            // runs, and a file is often opened from the MediaEnded of the one before.
+            _clock = new System.Windows.Forms.Timer();
+            _clock.Interval = 15;
+            _clock.Tick += tick;
             _clock.Start();
         }
 
         public void Close()
         {
-            _clock.Stop();
+            if (_clock != null)
+                _clock.Dispose();
+            _clock = null;
             _watch.Reset();
             _source = null;
             _opening = false;

@@ -46,6 +46,9 @@ namespace TalviBex.Controls
 
 		private void driveList_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			// The chosen folder stays while its own drive is chosen again.
+			if (this.dirList.Path.StartsWith(driveList.Drive, StringComparison.OrdinalIgnoreCase))
+				return;
 			// The directory list moves first, so the file list takes its path from the drive's
 			// current folder.
 			this.dirList.Path = driveList.Drive;
