@@ -19,8 +19,7 @@ namespace TalviBex {
 		}
 
 		/// <summary>
-		/// Settings are saved only when the finalizer runs, so any change made after that point is
-		/// lost.
+		/// Settings are stored when the main window closes, and again when the finalizer runs.
 		/// </summary>
 		~Global() {
 			storeSetting();
@@ -92,7 +91,7 @@ namespace TalviBex {
 			_config = new DuoPlayConfig();
 		}
 
-		private void storeSetting() {
+		internal void storeSetting() {
 			if (_setting.Portable) {
 				Setting.SaveToFile(_setting);
 			}

@@ -888,6 +888,7 @@ namespace TalviBex
         private void UI_FormClosing(object sender, FormClosingEventArgs e)
         {
             saveSetting();
+            Global.Instance.storeSetting();
         }
 
         private void saveSetting()
@@ -1297,6 +1298,7 @@ namespace TalviBex
         private void changeLoop(LoopMode mode)
         {
             _kernel.Loop = mode;
+            _setting.Loop = mode;
             loopSwitch.Text = LOOP_TABLE[(Int32)mode];
         }
         #endregion
@@ -1324,6 +1326,7 @@ namespace TalviBex
         private void changeSequence(SequenceMode mode)
         {
             _kernel.Sequence = mode;
+            _setting.Sequence = mode;
             sequenceSwitch.Text = SEQUENCE_TABLE[(Int32)mode];
         }
         #endregion

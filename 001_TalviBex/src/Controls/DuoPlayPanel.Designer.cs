@@ -126,6 +126,7 @@ namespace TalviBex.Controls
             this.length.Size = new System.Drawing.Size(238, 22);
             this.length.TabIndex = 15;
             this.length.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            this.length.ValueChanged += new System.EventHandler(this.length_ValueChanged);
             // 
             // rightSkip
             // 

@@ -123,13 +123,24 @@ namespace TalviBex.Controls
         private void leftSkip_ValueChanged(object sender, EventArgs e)
         {
             _config.Left.Skip = (int)leftSkip.Value;
+            changeMode(_config.Mode);
             updateDiagram();
         }
 
         private void rightSkip_ValueChanged(object sender, EventArgs e)
         {
             _config.Right.Skip = (int)rightSkip.Value;
+            changeMode(_config.Mode);
             updateDiagram();
+        }
+
+        private void length_ValueChanged(object sender, EventArgs e)
+        {
+            // Only a Custom length is typed in; the other modes compute theirs.
+            if (_config.Mode == DuoPlayLengthMode.Custom) {
+                _config.Length = (int)length.Value;
+                updateDiagram();
+            }
         }
 
         private void leftMedia_DoubleClick(object sender, EventArgs e)

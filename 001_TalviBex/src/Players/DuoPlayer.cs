@@ -384,6 +384,17 @@ namespace TalviBex.Players
         /// <param name="e"></param>
         void _progress_Tick(object sender, EventArgs e)
         {
+            // The pair ends at its length as a finished track does, also when the track that
+            // measures the position has ended before.
+            float played = Math.Max(_left.Position - _config.Left.Skip, _right.Position - _config.Right.Skip) / MS_TO_SEC;
+            if (this.Length > 0 && played >= this.Length)
+            {
+                _left.Stop();
+                _right.Stop();
+                _left.Position = _right.Position = 0;
+                this._player_PlaybackCompleted(this, EventArgs.Empty);
+                return;
+            }
             this.OnPlaybackProgressChanged(this.Position);
         }
 

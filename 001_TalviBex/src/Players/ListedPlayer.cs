@@ -152,6 +152,8 @@ namespace TalviBex.Players
         private Timer _progress;
         //随机序列播放列表
         private Playlist _shuffleList;
+        //当前曲目在随机序列中的位置
+        private int _shuffleIndex;
         //播放模式
         private SequenceMode _sequence;
         public SequenceMode Sequence
@@ -378,9 +380,53 @@ namespace TalviBex.Players
 
                 _g.PlaylistIndex++;
             }
-            // Any SequenceMode other than Random or Sequence leaves the index unchanged but still
-            // reports success.
+            //乱序播放: the shuffled copy is walked forward, a new round only in Loop mode.
+            if (_sequence == SequenceMode.Shuffle)
+            {
+                syncShuffle();
+                if (_shuffleIndex == _shuffleList.Count - 1)
+                {
+                    if (_loop != LoopMode.Loop)
+                    {
+                        return false;
+                    }
+                    _shuffleList.Shuffle();
+                    _shuffleIndex = -1;
+                }
+                _shuffleIndex++;
+                pickShuffled();
+            }
             return true;
+        }
+
+        /// <summary>
+        /// Keeps the shuffled copy of the playlist in step with the current track: a new copy
+        /// starts at the current track.
+        /// </summary>
+        private void syncShuffle()
+        {
+            string current = _playlist[_g.PlaylistIndex];
+            if (_shuffleList == null || _shuffleList.Count != _playlist.Count || _shuffleList[_shuffleIndex] != current)
+            {
+                _shuffleList = _playlist.Clone();
+                _shuffleList.Shuffle(current);
+                _shuffleIndex = 0;
+            }
+        }
+
+        /// <summary>
+        /// Points the playlist index at the track of the shuffled copy's current position.
+        /// </summary>
+        private void pickShuffled()
+        {
+            for (int i = 0; i < _playlist.Count; i++)
+            {
+                if (_playlist[i] == _shuffleList[_shuffleIndex])
+                {
+                    _g.PlaylistIndex = i;
+                    return;
+                }
+            }
         }
 
         /// <summary>
@@ -439,6 +485,22 @@ namespace TalviBex.Players
 
                 //减少索引
                 _g.PlaylistIndex--;
+            }
+
+            //乱序播放: the shuffled copy is walked back, wrapping only in Loop mode.
+            if (_sequence == SequenceMode.Shuffle)
+            {
+                syncShuffle();
+                if (_shuffleIndex == 0)
+                {
+                    if (_loop != LoopMode.Loop)
+                    {
+                        return false;
+                    }
+                    _shuffleIndex = _shuffleList.Count;
+                }
+                _shuffleIndex--;
+                pickShuffled();
             }
             return true;
         }

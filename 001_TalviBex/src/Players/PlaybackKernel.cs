@@ -99,7 +99,14 @@ namespace TalviBex.Players
                     // Stop must run before the swap so the outgoing player is halted. After the
                     // swap, Stop would reach only the new player.
                     Stop();
+                    IPlayer last = _player;
                     changePlayer(_duoMode ? _duoPlayer : _listedPlayer);
+                    // The player switched to takes on what was set on the other one.
+                    _player.Volume = last.Volume;
+                    _player.Balance = last.Balance;
+                    _player.Speed = last.Speed;
+                    _player.Loop = _loop;
+                    _player.Sequence = _sequence;
                 }
             }
         }
@@ -176,9 +183,8 @@ namespace TalviBex.Players
             set
             {
                 _sequence = value;
-                // Sequence and Loop are cached here but pushed only to the current player. After a
-                // DuoMode switch, the new player keeps its own earlier values until these are set
-                // again.
+                // Sequence and Loop are cached here and pushed to the current player; a DuoMode
+                // switch hands them on to the other player.
                 _player.Sequence = value;
             }
         }

@@ -109,6 +109,8 @@ namespace TalviBex.Settings
                     value = 0;
                 }
                 _skip = value;
+                // The pair's Maximum and Minimum lengths follow the skip.
+                this.OnLengthChanged();
             }
         }
 
