@@ -90,6 +90,7 @@ namespace TalviBex
             this.borderless = new System.Windows.Forms.BorderlessFormHelper(this.components);
             this.volumeExpandTimer = new System.Windows.Forms.Timer(this.components);
             this.balanceExpandTimer = new System.Windows.Forms.Timer(this.components);
+            this.trayIcon = new System.Windows.Forms.NotifyIcon(this.components);
             this.duoPlayerPanel = new TalviBex.Controls.DuoPlayPanel();
             ((System.ComponentModel.ISupportInitialize)(this.resizeCorner)).BeginInit();
             this.baseLayout.SuspendLayout();
@@ -743,6 +744,7 @@ namespace TalviBex
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.UI_FormClosing);
             this.Load += new System.EventHandler(this.UI_Load);
             this.SizeChanged += new System.EventHandler(this.UI_SizeChanged);
+            this.trayIcon.MouseClick += new System.Windows.Forms.MouseEventHandler(this.trayIcon_MouseClick);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.UI_Paint);
             ((System.ComponentModel.ISupportInitialize)(this.resizeCorner)).EndInit();
             this.baseLayout.ResumeLayout(false);
@@ -756,6 +758,7 @@ namespace TalviBex
 
         private System.ComponentModel.IContainer components;
         private BorderlessFormHelper borderless;
+        private NotifyIcon trayIcon;
         private TableLayoutPanel baseLayout;
         private TableLayoutPanel topLayout;
         private PictureBox resizeCorner;
@@ -944,11 +947,27 @@ namespace TalviBex
                 maxButton.Text = NORMALIZE;
             else if (WindowState == System.Windows.Forms.FormWindowState.Normal)
                 maxButton.Text = MAXIMIZE;
+            if (WindowState == System.Windows.Forms.FormWindowState.Minimized && _setting.MinimizeToTray && !trayIcon.Visible)
+            {
+                // Minimized to the tray: the window hides behind an icon of its own, until a
+                // click on the icon brings it back.
+                trayIcon.Icon = Icon;
+                trayIcon.Text = Text;
+                trayIcon.Visible = true;
+                Hide();
+            }
             if (WindowState != System.Windows.Forms.FormWindowState.Minimized)
             {
                 _backBrush = _color.GetBackgroundGradient(this.ClientRectangle);
                 _glossBrush = _color.GetGlossGradient(this.ClientRectangle);
             }
+        }
+
+        private void trayIcon_MouseClick(object sender, MouseEventArgs e)
+        {
+            Show();
+            WindowState = FormWindowState.Normal;
+            trayIcon.Visible = false;
         }
 
         private void resizeCorner_MouseDown(object sender, MouseEventArgs e)

@@ -335,6 +335,8 @@ namespace TalviBex.Controls
 			this.removeMediaButton.TabIndex = 5;
 			this.removeMediaButton.Text = "-";
 			this.removeMediaButton.MouseClick += new System.Windows.Forms.MouseEventHandler(this.removeMediaButton_MouseClick);
+			this.mediaMoveUpButton.MouseClick += new System.Windows.Forms.MouseEventHandler(this.mediaMoveUpButton_MouseClick);
+			this.mediaMoveDownButton.MouseClick += new System.Windows.Forms.MouseEventHandler(this.mediaMoveDownButton_MouseClick);
 			// 
 			// playlistLabel
 			// 

@@ -106,6 +106,15 @@ namespace TalviBex.Controls
 
 		public void LoadSetting()
 		{
+			// The file list shows only the formats the settings allow.
+			var patterns = new List<string>();
+			if (this._setting.AllowPCM) patterns.Add("*.wav;*.pcm");
+			if (this._setting.AllowMPEG) patterns.Add("*.mp2;*.mp3");
+			if (this._setting.AllowMIDI) patterns.Add("*.mid;*.midi");
+			if (this._setting.AllowWM) patterns.Add("*.wma");
+			if (this._setting.AllowOGG) patterns.Add("*.ogg;*.oga");
+			this.filelist.Pattern = string.Join(";", patterns);
+
 			// An empty saved folder is skipped. A folder that no longer exists throws and is
 			// ignored, leaving the lists where they were.
 			if (this._setting.RememberFolder && this._setting.Folder != string.Empty) {
@@ -154,9 +163,46 @@ namespace TalviBex.Controls
 			// indices still waiting to be removed. Each index is removed from _list before the box
 			// item, keeping both collections in the same order.
 			for(int i = selectedItemCount - 1; i >= 0; i--){
-				this._list.Remove(this.playlist.SelectedIndices[i], 1);
-				this.playlist.Items.RemoveAt(this.playlist.SelectedIndices[i]);
+				int index = this.playlist.SelectedIndices[i];
+				this._list.Remove(index, 1);
+				this.playlist.Items.RemoveAt(index);
+				// The index stays on the track that is playing.
+				if (index < _g.PlaylistIndex) {
+					_g.PlaylistIndex--;
+				}
 			}
+		}
+
+		private void mediaMoveUpButton_MouseClick(object sender, MouseEventArgs e)
+		{
+			this.moveSelectedMedia(-1);
+		}
+
+		private void mediaMoveDownButton_MouseClick(object sender, MouseEventArgs e)
+		{
+			this.moveSelectedMedia(1);
+		}
+
+		/// <summary>
+		/// Moves the selected entry one place in the box and in the playlist together; the
+		/// selection and the playing track's index follow the entries.
+		/// </summary>
+		private void moveSelectedMedia(int offset)
+		{
+			int index = this.playlist.SelectedIndex;
+			if (index < 0 || !this._list.Move(index, offset)) { return; }
+
+			object item = this.playlist.Items[index];
+			this.playlist.Items.RemoveAt(index);
+			this.playlist.Items.Insert(index + offset, item);
+			if (_g.PlaylistIndex == index) {
+				_g.PlaylistIndex = index + offset;
+			}
+			else if (_g.PlaylistIndex == index + offset) {
+				_g.PlaylistIndex = index;
+			}
+			this.playlist.ClearSelected();
+			this.playlist.SelectedIndex = index + offset;
 		}
 
 		private void removeAllMediaButton_MouseClick(object sender, MouseEventArgs e)
@@ -172,8 +218,15 @@ namespace TalviBex.Controls
 				case DialogResult.Cancel:
 					return;
 				case DialogResult.Yes:
-				case DialogResult.No:
-				// Yes and No both clear the lists; only Cancel leaves them untouched.
+					// The playlist is saved first; a cancelled save clears nothing.
+					using (SaveFileDialog dialog = new SaveFileDialog()) {
+						if (dialog.ShowDialog() != DialogResult.OK
+							|| !this._list.Save(dialog.FileName, new Playlists.GeneralPlaylistFormatter(), true)) {
+							return;
+						}
+					}
+					goto default;
+				// No clears the lists too; only Cancel leaves them untouched.
 				default:
 					this.playlist.Items.Clear();
 					this._list.Clear();

@@ -242,6 +242,56 @@ namespace TalviBex.Controls
         }
 
         /// <summary>
+        /// PCM 形式フィルターの変更を保存します。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void pcmFilter_CheckedChanged(object sender, EventArgs e)
+        {
+            this._setting.AllowPCM = this.pcmFilter.Checked;
+        }
+
+        /// <summary>
+        /// MPEG 形式フィルターの変更を保存します。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void mpegFilter_CheckedChanged(object sender, EventArgs e)
+        {
+            this._setting.AllowMPEG = this.mpegFilter.Checked;
+        }
+
+        /// <summary>
+        /// MIDI 形式フィルターの変更を保存します。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void midiFilter_CheckedChanged(object sender, EventArgs e)
+        {
+            this._setting.AllowMIDI = this.midiFilter.Checked;
+        }
+
+        /// <summary>
+        /// Windows Media 形式フィルターの変更を保存します。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void wmFilter_CheckedChanged(object sender, EventArgs e)
+        {
+            this._setting.AllowWM = this.wmFilter.Checked;
+        }
+
+        /// <summary>
+        /// Ogg Vorbis 形式フィルターの変更を保存します。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void oggFilter_CheckedChanged(object sender, EventArgs e)
+        {
+            this._setting.AllowOGG = this.oggFilter.Checked;
+        }
+
+        /// <summary>
         /// 速度の目盛りが変更された時の値を保存し、再生速度を変えます。
         /// </summary>
         /// <param name="value"></param>
@@ -432,6 +482,7 @@ namespace TalviBex.Controls
             this.oggFilter.TabIndex = 5;
             this.oggFilter.Text = "Ogg Vorbis (*.ogg, *.oga)";
             this.oggFilter.UseVisualStyleBackColor = true;
+            this.oggFilter.CheckedChanged += new System.EventHandler(this.oggFilter_CheckedChanged);
             // 
             // wmFilter
             // 
@@ -444,6 +495,7 @@ namespace TalviBex.Controls
             this.wmFilter.TabIndex = 4;
             this.wmFilter.Text = "Windows Media (*.wma)";
             this.wmFilter.UseVisualStyleBackColor = true;
+            this.wmFilter.CheckedChanged += new System.EventHandler(this.wmFilter_CheckedChanged);
             // 
             // midiFilter
             // 
@@ -456,6 +508,7 @@ namespace TalviBex.Controls
             this.midiFilter.TabIndex = 3;
             this.midiFilter.Text = "MIDI (*.mid, *.midi)";
             this.midiFilter.UseVisualStyleBackColor = true;
+            this.midiFilter.CheckedChanged += new System.EventHandler(this.midiFilter_CheckedChanged);
             // 
             // mpegFilter
             // 
@@ -468,6 +521,7 @@ namespace TalviBex.Controls
             this.mpegFilter.TabIndex = 2;
             this.mpegFilter.Text = "MPEG (*.mp2, *.mp3)";
             this.mpegFilter.UseVisualStyleBackColor = true;
+            this.mpegFilter.CheckedChanged += new System.EventHandler(this.mpegFilter_CheckedChanged);
             // 
             // pcmFilter
             // 
@@ -480,6 +534,7 @@ namespace TalviBex.Controls
             this.pcmFilter.TabIndex = 1;
             this.pcmFilter.Text = "PCM (*.wav, *.pcm)";
             this.pcmFilter.UseVisualStyleBackColor = true;
+            this.pcmFilter.CheckedChanged += new System.EventHandler(this.pcmFilter_CheckedChanged);
             // 
             // playbackGroup
             // 

@@ -98,6 +98,21 @@ namespace TalviBex.Playlists
             catch { }
         }
 
+        /// <summary>
+        /// Moves an item by offset places; false when either end is out of range.
+        /// </summary>
+        public bool Move(int index, int offset)
+        {
+            int target = index + offset;
+            if (index < 0 || index >= _list.Count || target < 0 || target >= _list.Count) {
+                return false;
+            }
+            var media = _list[index];
+            _list.RemoveAt(index);
+            _list.Insert(target, media);
+            return true;
+        }
+
         public void Remove(string media)
         {
             // The index is taken before removal. Only the first occurrence is removed and
