@@ -28,10 +28,10 @@ namespace BradaRex.UserControl
 
         #region Properties
         /// <summary>
-        /// Starts at 0..1; Maximum and Minimum are copied into it when a new model is assigned, and
-        /// on every change after that.
+        /// Starts at the default range 0..10; Maximum and Minimum are copied into it when a new
+        /// model is assigned, and on every change after that.
         /// </summary>
-        private BradaRex.Mathematical.SpaceModels.SpaceModel _spaceModel = new LinearSpaceModel(0.0, 1.0);
+        private BradaRex.Mathematical.SpaceModels.SpaceModel _spaceModel = new LinearSpaceModel(0.0, 10.0);
 
         [Browsable(false)]
         public virtual BradaRex.Mathematical.SpaceModels.SpaceModel ValueSpaceModel
@@ -49,9 +49,17 @@ namespace BradaRex.UserControl
                 throw new ArgumentNullException("Space module should not be null.");
             _spaceModel = model;
             // Bounds are copied from this control, so the range set on the incoming model is
-            // overwritten.
-            _spaceModel.Maximum = (double)Maximum;
-            _spaceModel.Minimum = (double)Minimum;
+            // overwritten, in an order that holds whatever that range was.
+            if ((double)Maximum >= _spaceModel.Minimum)
+            {
+                _spaceModel.Maximum = (double)Maximum;
+                _spaceModel.Minimum = (double)Minimum;
+            }
+            else
+            {
+                _spaceModel.Minimum = (double)Minimum;
+                _spaceModel.Maximum = (double)Maximum;
+            }
             // OnResize is called with null, so any override must tolerate a null EventArgs.
             OnResize(null);
             Refresh();
@@ -104,9 +112,13 @@ namespace BradaRex.UserControl
                 if (value > _maximum) _value = _maximum;
                 else if (value < _minimum) _value = _minimum;
                 else _value = value;
-                // Subclasses can snap the clamped value here; the change event compares against
-                // the value from before both steps.
+                // Subclasses can snap the clamped value here, setting Value again; that inner set
+                // only stores, and the change event compares against the value from before both
+                // steps, so it is raised once.
+                if (_normalizing) return;
+                _normalizing = true;
                 normalizeValue();
+                _normalizing = false;
                 Refresh();
                 // Raised only when the stored value actually changed, so setting the same value
                 // twice raises it once.
@@ -114,6 +126,8 @@ namespace BradaRex.UserControl
                     OnValueChanged(_value);
             }
         }
+
+        private bool _normalizing;
 
         protected void OnValueChanged(decimal value)
         {

@@ -81,8 +81,15 @@ namespace BradaRex.Mathematical.SpaceModels
 		/// <param name="maximum">Upper limit.</param>
 		public SpaceModel(double minimum, double maximum)
 		{
-			this.Minimum = minimum;
-			this.Maximum = maximum;
+			// The bounds start at 0, so a range above 0 needs Maximum first and one below needs
+			// Minimum first.
+			if (maximum >= this._minimum) {
+				this.Maximum = maximum;
+				this.Minimum = minimum;
+			} else {
+				this.Minimum = minimum;
+				this.Maximum = maximum;
+			}
 		}
 		
 		/// <summary>

@@ -258,6 +258,8 @@ namespace System.Windows.Forms
         public AnalogMeter()
         {
             InitializeComponent();
+            setDegree();
+            OnResize(null);
         }
 
 

@@ -67,7 +67,7 @@ namespace System.Windows.Forms {
         public int CountOfCharacters {
             get { return _countOfCharacters; }
             set {
-                if (_countOfCharacters <= 0) {
+                if (value <= 0) {
                     throw new ArgumentOutOfRangeException("Characters must be greater than 0.");
                 }
                 _countOfCharacters = value;

@@ -351,6 +351,7 @@ namespace System.Windows.Forms
 			} else 	if (_value < _minimum) {
 				_value = _minimum;
 			}
+			Refresh();
 		}
 		
 		/// <summary>

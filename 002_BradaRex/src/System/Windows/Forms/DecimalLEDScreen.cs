@@ -76,7 +76,7 @@ namespace System.Windows.Forms
             get { return _countOfDigits; }
             set
             {
-                if( _countOfDigits <= 0 )
+                if( value <= 0 )
                 {
                     throw new ArgumentOutOfRangeException( "Digits must be greater than 0." );
                 }

@@ -274,6 +274,23 @@ namespace System.Windows.Forms
             }
             else
                 _exclusion.Remove(ctrl);
+
+            // A base window already set takes the change at once.
+            if(_base != null)
+            {
+                if(exclude)
+                    removeTree(ctrl);
+                else
+                    processControl(ctrl);
+                ctrl.Invalidate(true);
+            }
+        }
+
+        private void removeTree(Control ctrl)
+        {
+            removeControl(ctrl);
+            foreach (Control child in ctrl.Controls)
+                removeTree(child);
         }
 
         /// <summary>

@@ -314,23 +314,23 @@ namespace System.Windows.Forms
             String append = Enum.GetName(typeof(System.Windows.Forms.Keys), _key);
             // Digit keys are named D0 to D9, so "D5" becomes "5".
             if (_key >= Keys.D0 && _key <= Keys.D9) append = append.Substring(1); // remove 'D'
-            return buildModifierString(format) + append;
+            return buildModifierString(format, connector, full) + append;
         }
 
-        private string buildModifierString(string format)
+        private string buildModifierString(string format, string connector, bool full)
         {
             StringBuilder bd = new StringBuilder();
+            // Names come from the full or the short table, each followed by the connector.
+            Dictionary<string, string> names = full ? F_TABLE : S_TABLE;
             foreach (var k in format)
             {
                 switch (k)
                 {
                     case 'B': continue;
-                    // Short names and " + " are fixed here; the connector and full arguments have
-                    // no effect on the output.
-                    case 'A': if (_alt) bd.Append("Alt" + " + "); continue;
-                    case 'C': if (_ctrl) bd.Append("Ctrl" + " + "); continue;
-                    case 'S': if (_shift) bd.Append("Shift" + " + "); continue;
-                    case 'W': if (_win) bd.Append("Win" + " + "); continue;
+                    case 'A': if (_alt) bd.Append(names["A"] + connector); continue;
+                    case 'C': if (_ctrl) bd.Append(names["C"] + connector); continue;
+                    case 'S': if (_shift) bd.Append(names["S"] + connector); continue;
+                    case 'W': if (_win) bd.Append(names["W"] + connector); continue;
                     default: continue;
                 }
             }

@@ -316,9 +316,9 @@ namespace System.Windows.Forms
             {
                 throw new InvalidOperationException("Style is ProgressBarStyle.Marquee");
             }
-            // There is no Refresh here, so the new position appears only at the next paint.
             this._value += value;
             this.checkValue();
+            this.Refresh();
         }
 
         /// <summary>
