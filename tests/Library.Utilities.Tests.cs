@@ -46,7 +46,7 @@ namespace Tests
         [Fact]
         public void ParsedChartRunsIntoItsFinalState()
         {
-            FiniteStateMachine<int> fsm = new XMLParser<int>().Parse(WriteChart(""));
+            FiniteStateMachine<int> fsm = new XMLParser<int>().Parse(WriteChart("<?xml version=\"1.0\" encoding=\"utf-8\"?>"));
             Assert.Equal(3, fsm.StateCount);
             Assert.False(fsm.Proceed(2));
             Assert.True(fsm.Proceed(1));

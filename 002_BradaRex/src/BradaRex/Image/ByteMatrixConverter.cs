@@ -111,8 +111,9 @@ namespace BradaRex.Image
             // Convert color to grayscale
             for (long i = 0; i < bytes.LongLength; i += _lastStride)
             {
+                // 24-bit pixels are stored blue, green, red.
                 for (int j = 0; j + 2 < _lastStride; j += 3)
-                    list.Add(doGrayscale(bytes[i + j], bytes[i + j + 1], bytes[i + j + 2]));
+                    list.Add(doGrayscale(bytes[i + j + 2], bytes[i + j + 1], bytes[i + j]));
 
                 if (noPadding)
                     list.RemoveAt(list.Count - 1);

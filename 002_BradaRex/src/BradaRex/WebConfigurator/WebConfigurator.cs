@@ -517,7 +517,12 @@ namespace BradaRex.WebConfigurator
 					int i = 0;
 					foreach (var elem in obj as System.Collections.IEnumerable)
 					{
-						if (elem.GetType().IsPrimitive || elem.GetType() == typeof(string))
+						if (elem == null)
+						{
+							sw.WriteLine("<tr class=" + evenOrOdd(i) + "><td>" + i++
+									+ "</td><td>" + getType(null) + "</td><td>null</td></tr>");
+						}
+						else if (elem.GetType().IsPrimitive || elem.GetType() == typeof(string))
 						{
 							sw.WriteLine("<tr class=" + evenOrOdd(i) + "><td>" + i++
 									+ "</td><td>" + getType(elem.GetType())
@@ -608,7 +613,7 @@ namespace BradaRex.WebConfigurator
 					return;
 				}
 
-				OnConfigUpdated(path, query[i].GetType(), query[i]);
+				OnConfigUpdated(path + "." + query.Keys[i], query[i].GetType(), query[i]);
 			}
 
 			redirection(r, path);
@@ -1015,19 +1020,26 @@ namespace BradaRex.WebConfigurator
 			for (int i = 1; i < subPaths.Length; i++)
 			{
 				hasIndex = getIndex(subPaths[i], out name, out index);
+				// A null on the way is not found, as any other missing object.
+				if (obj == null)
+				{
+					return null;
+				}
 				var type = obj.GetType();
 				var property = type.GetProperty(name);
+				// A public field stands where no property has the name.
+				var field = property == null ? type.GetField(name) : null;
 
 				// Target property that has a reference type.
-				if (property == null)
+				if (property == null && field == null)
 				{
 					return null;
 				}
 
 				// Get target property.
-				if (property.GetIndexParameters().Length == 0)
+				if (field != null || property.GetIndexParameters().Length == 0)
 				{
-					obj = property.GetValue(obj, null);
+					obj = field != null ? field.GetValue(obj) : property.GetValue(obj, null);
 
 					// Get elementt from target property with index.
 					if (hasIndex && int.TryParse(index, out result))
@@ -1092,13 +1104,15 @@ namespace BradaRex.WebConfigurator
 			}
 
 			var prop = obj.GetType().GetProperty(property);
+			// A public field stands where no property has the name.
+			var field = prop == null ? obj.GetType().GetField(property) : null;
 			// Property was not found?
-			if (prop == null)
+			if (prop == null && field == null)
 			{
 				return false;
 			}
 
-			var type = prop.PropertyType;
+			var type = prop != null ? prop.PropertyType : field.FieldType;
 			// Try to set property return type is an array?
 			if (type.IsArray)
 			{
@@ -1108,7 +1122,15 @@ namespace BradaRex.WebConfigurator
 			// Try to change property.
 			try
 			{
-				prop.SetValue(obj, TypeDescriptor.GetConverter(type).ConvertFrom(value), null);
+				var converted = TypeDescriptor.GetConverter(type).ConvertFrom(value);
+				if (prop != null)
+				{
+					prop.SetValue(obj, converted, null);
+				}
+				else
+				{
+					field.SetValue(obj, converted);
+				}
 			}
 			catch
 			{

@@ -78,7 +78,8 @@ namespace BradaRex.FiniteStateMachine.Parser
         {
             while( _xml.Read() )
             {
-                if( _xml.HasAttributes )
+                // Only elements are tags; the XML declaration also has attributes.
+                if( _xml.NodeType == XmlNodeType.Element )
                 {
                     switch( _xml.Name )
                     {
