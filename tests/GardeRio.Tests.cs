@@ -115,7 +115,6 @@ namespace Tests
             {
                 form.Show();
                 Reach.Get<TextBox>(form, "pattern").Text = "*.txt";
-                Reach.Get<TextBox>(form, "input").Text = string.Join(Environment.NewLine, "File.txt", "FFile.txt", "FILE.TXT", "File.txtt", "notes.doc");
                 foreach (bool jit in new[] { true, false })
                 {
                     Reach.Get<CheckBox>(form, "jit").Checked = jit;

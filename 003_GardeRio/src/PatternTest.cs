@@ -28,7 +28,7 @@ namespace GardeRio
                 p = new Pattern(pattern.Text, false, jit.Checked);
             // Splitting on '\r' and '\n' separately would leave empty entries between CRLF pairs;
             // RemoveEmptyEntries drops those and any blank lines.
-            foreach (string s in input.Text.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries))
+            foreach (string s in input.Text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 if (p.IsMatch(s, 0))
                     output.Items.Add(s);
