@@ -154,6 +154,7 @@ namespace TalviBex.Controls
                 // Lowering Maximum below the current skip clamps the skip value, which raises
                 // ValueChanged and writes the clamped skip back into the config.
                 leftSkip.Maximum = _config.Left.Length;
+                changeMode(_config.Mode);
                 updateDiagram();
             }
         }
@@ -166,6 +167,7 @@ namespace TalviBex.Controls
                 rightMedia.Text = _config.Right.Name;
                 rightLength.Text = len2time(_config.Right.Length);
                 rightSkip.Maximum = _config.Right.Length;
+                changeMode(_config.Mode);
                 updateDiagram();
             }
         }
