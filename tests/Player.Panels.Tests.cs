@@ -17,6 +17,8 @@ namespace Tests
         {
             G.Kernel.DuoMode = false;
             G.Kernel.Stop();
+            G.Kernel.Sequence = TalviBex.Players.SequenceMode.Normal;
+            G.Kernel.Loop = TalviBex.Players.LoopMode.NoLoop;
             G.Playlist.Clear();
             string folder = Directory.CreateDirectory(Path.Combine(Media.Folder, Guid.NewGuid().ToString("N"))).FullName;
             foreach (string name in names)
