@@ -106,14 +106,14 @@ namespace Tests
         [Fact]
         public void UntickedFormatsLeaveTheFileListAndStaySo()
         {
+            File.WriteAllText(Path.Combine(Media.Folder, "song.mp3"), "");
+            Media.Wave("song", 100);
             using (UI ui = new UI())
             {
                 ui.Show();
                 SettingPanel settings = Reach.Get<SettingPanel>(ui, "settingPanel");
                 PlaylistPanel playlist = Reach.Get<PlaylistPanel>(ui, "playlistPanel");
                 FileListBox files = Reach.Get<FileListBox>(playlist, "filelist");
-                File.WriteAllText(Path.Combine(Media.Folder, "song.mp3"), "");
-                Media.Wave("song", 100);
                 G.Setting.Folder = Media.Folder;
                 ui.Refresh();
                 Assert.Equal(Media.Folder, files.Path);
@@ -127,6 +127,29 @@ namespace Tests
                 Reach.Get<CheckBox>(settings, "pcmFilter").Checked = true;
                 ui.Refresh();
                 Assert.Contains("song.wav", files);
+            }
+        }
+
+        [Fact]
+        public void TheFolderChosenInTheBrowserStaysThroughARefresh()
+        {
+            using (UI ui = new UI())
+            {
+                ui.Show();
+                PlaylistPanel playlist = Reach.Get<PlaylistPanel>(ui, "playlistPanel");
+                DirListBox folders = Reach.Get<DirListBox>(playlist, "dirList");
+                string inner = Directory.CreateDirectory(Path.Combine(Media.Folder, "inner")).FullName;
+                G.Setting.RememberFolder = true;
+                G.Setting.Folder = Media.Folder;
+                ui.Refresh();
+                folders.SelectedItem = inner;
+                Reach.Call(folders, "OnDoubleClick", EventArgs.Empty);
+                ui.Refresh();
+                Assert.Equal(inner, folders.Path);
+                Assert.Equal(inner, Reach.Get<FileListBox>(playlist, "filelist").Path);
+                folders.Path = Media.Folder;
+                ui.Refresh();
+                Assert.Equal(Media.Folder, folders.Path);
             }
         }
 

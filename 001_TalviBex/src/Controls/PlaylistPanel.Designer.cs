@@ -164,6 +164,7 @@ namespace TalviBex.Controls
 			this.dirList.TabIndex = 1;
 			this.dirList.TabStop = false;
 			this.dirList.SelectedIndexChanged += new System.EventHandler(this.dirList_SelectedIndexChanged);
+			this.dirList.Change += new System.EventHandler(this.dirList_Change);
 			// 
 			// fileLayout
 			// 

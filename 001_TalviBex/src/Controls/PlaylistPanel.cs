@@ -65,6 +65,12 @@ namespace TalviBex.Controls
 			this.filelist.Path = dirList.Path;
 		}
 
+		private void dirList_Change(object sender, EventArgs e)
+		{
+			// The chosen folder is kept at once, so a refresh of the settings leaves it in place.
+			this._setting.Folder = dirList.Path;
+		}
+
 		private void filelist_MouseDoubleClick(object sender, MouseEventArgs e)
 		{
 			if (e.Button == MouseButtons.Left) {
@@ -117,11 +123,12 @@ namespace TalviBex.Controls
 
 			// An empty saved folder is skipped. A folder that no longer exists throws and is
 			// ignored, leaving the lists where they were.
-			if (this._setting.RememberFolder && this._setting.Folder != string.Empty) {
+			string folder = this._setting.Folder;
+			if (this._setting.RememberFolder && folder != string.Empty) {
 				try {
-					this.driveList.Drive = this._setting.Folder;
-					this.dirList.Path = this._setting.Folder;
-					this.filelist.Path = this._setting.Folder;
+					this.driveList.Drive = folder;
+					this.dirList.Path = folder;
+					this.filelist.Path = folder;
 				}
 				catch { }
 			}
