@@ -13,7 +13,7 @@ namespace Tests
     public class GardeRioTests
     {
         [Fact]
-        public void MainUIOpensANewWindowPerClick()
+        public void MainUIOpensOneModalTestWindowPerClick()
         {
             using (MainUI main = new MainUI())
             {
@@ -21,12 +21,25 @@ namespace Tests
                 Button[] buttons = main.Controls[0].Controls.OfType<Button>().ToArray();
                 Assert.Equal(9, buttons.Length);
                 Button pattern = buttons.Single(b => b.Text == "PatternTest");
-                pattern.PerformClick();
-                pattern.PerformClick();
-                Form[] opened = Application.OpenForms.OfType<PatternTest>().ToArray();
-                Assert.Equal(2, opened.Length);
-                foreach (Form f in opened)
-                    f.Close();
+                var opened = new System.Collections.Generic.List<Form>();
+                var modal = new System.Collections.Generic.List<bool>();
+                using (Timer timer = new Timer { Interval = 50 })
+                {
+                    // Runs inside the test window's modal loop: notes what is open and closes it.
+                    timer.Tick += delegate
+                    {
+                        Form form = Application.OpenForms.OfType<PatternTest>().First();
+                        modal.Add(form.Modal && Application.OpenForms.OfType<PatternTest>().Count() == 1);
+                        opened.Add(form);
+                        form.Close();
+                    };
+                    timer.Start();
+                    pattern.PerformClick();
+                    pattern.PerformClick();
+                }
+                Assert.Equal(new[] { true, true }, modal);
+                Assert.NotSame(opened[0], opened[1]);
+                Assert.True(opened[1].IsDisposed);
             }
         }
 

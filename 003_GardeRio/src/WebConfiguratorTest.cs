@@ -51,7 +51,8 @@ namespace GardeRio
         /// </summary>
         private void WebConfiguratorTest_Load(object sender, EventArgs e)
         {
-            checkUAC();
+            if (!checkUAC())
+                return;
 
             initConfigurator();
             initList();
@@ -59,7 +60,10 @@ namespace GardeRio
             propertyGrid1.SelectedObject = _list;
         }
 
-        void checkUAC()
+        /// <summary>
+        /// False when the prompt was declined and the window closed.
+        /// </summary>
+        bool checkUAC()
         {
             if (!new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator))
             {
@@ -68,9 +72,13 @@ namespace GardeRio
                     elevatePrivilege();
                 }
                 else
+                {
                     Close();
+                    return false;
+                }
 
             }
+            return true;
         }
 
         /// <summary>
