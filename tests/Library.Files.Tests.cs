@@ -125,10 +125,12 @@ namespace Tests
             }
         }
 
-        private static HttpStatusCode status(string url)
+        private static HttpStatusCode status(string url, string authorization = null)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Timeout = 5000;
+            if (authorization != null)
+                request.Headers[HttpRequestHeader.Authorization] = authorization;
             try
             {
                 using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
@@ -171,6 +173,31 @@ namespace Tests
             {
                 cfg.Stop();
             }
+        }
+
+        [Fact]
+        public void AMalformedLoginIsAnsweredWithTheLoginPage()
+        {
+            WebConfigurator cfg = new WebConfigurator("Test", PORT);
+            Assert.True(cfg.Start());
+            try
+            {
+                foreach (string authorization in new[] { "Bearer x", "Basic bm9jb2xvbg==" })
+                    Assert.Equal(HttpStatusCode.Unauthorized, status("http://127.0.0.1:" + PORT + "/", authorization));
+                Assert.Equal(HttpStatusCode.Unauthorized, status("http://127.0.0.1:" + PORT + "/"));
+            }
+            finally
+            {
+                cfg.Stop();
+            }
+        }
+
+        [Fact]
+        public void TheLinkThatSetsAFieldEscapesTheNewValue()
+        {
+            WebConfigurator cfg = new WebConfigurator("Test", PORT);
+            cfg.Objects.Add("Settings", new Settings());
+            Assert.Contains("?Level=' + escape(v);", page(cfg, "displayObject", "Settings"));
         }
     }
 }

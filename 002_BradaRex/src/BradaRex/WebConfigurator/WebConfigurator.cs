@@ -296,8 +296,8 @@ namespace BradaRex.WebConfigurator
 		{
 			var ctxt = threadInfo as HttpListenerContext;
 
-			// There is no valid account?
-			if (!checkAuthentication(ctxt.User.Identity as HttpListenerBasicIdentity))
+			// There is no valid account? A malformed Authorization header leaves no User at all.
+			if (ctxt.User == null || !checkAuthentication(ctxt.User.Identity as HttpListenerBasicIdentity))
 			{
 				response(ctxt.Response, HttpStatusCode.Unauthorized, "<p>Authentication Required.</p>");
 				return;
@@ -827,7 +827,7 @@ namespace BradaRex.WebConfigurator
 			// Primitive type?
 			if (field.FieldType.IsPrimitive || field.FieldType == typeof(string))
 			{
-				sw.WriteLine("<a href=\"javascript:var v=prompt('Setting " + field.Name + " to ?', '" + field.GetValue(obj) + "'); if(v != null){location.href='" + path + "?" + field.Name + "=' + v;}\">'" + field.GetValue(obj) + "'</a>");
+				sw.WriteLine("<a href=\"javascript:var v=prompt('Setting " + field.Name + " to ?', '" + field.GetValue(obj) + "'); if(v != null){location.href='" + path + "?" + field.Name + "=' + escape(v);}\">'" + field.GetValue(obj) + "'</a>");
 			}
 			// Array?
 			else if (field.FieldType.IsArray)
