@@ -20,7 +20,7 @@ namespace Tests
             return control;
         }
 
-        private static Bitmap picture(Control control)
+        internal static Bitmap picture(Control control)
         {
             Bitmap bitmap = new Bitmap(control.Width, control.Height);
             control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
@@ -92,12 +92,13 @@ namespace Tests
         [Fact]
         public void ExponentialScaleIsTheInverseOfTheLogarithmicOne()
         {
-            var exponential = new ExponentialSpaceModel(0d, 10d);
-            var logarithmic = new LogarithmicSpaceModel(0d, 10d);
+            var exponential = new ExponentialSpaceModel(0d, 100d);
+            var logarithmic = new LogarithmicSpaceModel(0d, 100d);
             Assert.Equal(0, exponential.GetValueInSpace(0, 100), 6);
-            Assert.Equal(100, exponential.GetValueInSpace(10, 100), 6);
-            Assert.True(exponential.GetValueInSpace(5, 100) < 50);
-            Assert.True(logarithmic.GetValueInSpace(5, 100) > 50);
+            Assert.Equal(100, exponential.GetValueInSpace(100, 100), 6);
+            Assert.InRange(exponential.GetValueInSpace(50, 100), 8, 10);
+            Assert.InRange(logarithmic.GetValueInSpace(50, 100), 84, 86);
+            Assert.Equal(50, exponential.GetValueInSpace(logarithmic.GetValueInSpace(50, 100), 100), 6);
             Assert.Equal(7.5, exponential.AskValueBySpace(exponential.GetValueInSpace(7.5, 100), 100), 6);
         }
     }
@@ -169,6 +170,23 @@ namespace Tests
             surface.SetExclude(panel, false);
             panel.Refresh();
             Assert.Contains(panel, painted);
+            form.Close();
+        }
+
+        [Fact]
+        public void AControlUnderASurfaceDrawsItsOwnContentInPlace()
+        {
+            Form form = new Form();
+            ColorBar bar = new ColorBar { Location = new Point(40, 30), Size = new Size(120, 30), Value = 100 };
+            form.Controls.Add(bar);
+            form.Show();
+            Bitmap alone = AnalogControlTests.picture(bar);
+            DrawableSurface surface = new DrawableSurface();
+            surface.BaseWindow = form;
+            surface.Paint += (s, e) => { };
+            Bitmap underSurface = AnalogControlTests.picture(bar);
+            for (int x = 0; x < bar.Width; x += 10)
+                Assert.Equal(alone.GetPixel(x, 15), underSurface.GetPixel(x, 15));
             form.Close();
         }
     }

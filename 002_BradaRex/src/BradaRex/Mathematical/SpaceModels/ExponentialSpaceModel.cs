@@ -15,24 +15,28 @@ namespace BradaRex.Mathematical.SpaceModels
 		public ExponentialSpaceModel(decimal mininum, decimal maxinum) : base((double)mininum, (double)maxinum) { }
 
 		/// <summary>
-		/// 2 ^ (Max - Min) - 1
+		/// Max - Min
 		/// </summary>
 		public override double SpaceRange
 		{
 			get
 			{
-				return Math.Pow(2, Maximum - Minimum) - 1;
+				return Maximum - Minimum;
 			}
 		}
 
+		/// <summary>
+		/// ((Max - Min + 1) ^ ((value - Min) / (Max - Min)) - 1) / (Max - Min) * range: the mirror of
+		/// the logarithmic curve over the same range.
+		/// </summary>
 		public override double GetValueInSpace(double value, double range)
 		{
-			return (Math.Pow(2, value - Minimum) - 1) / SpaceRange * range;
+			return (Math.Pow(SpaceRange + 1, (value - Minimum) / SpaceRange) - 1) / SpaceRange * range;
 		}
 
 		public override double AskValueBySpace(double space, double range)
 		{
-			return Math.Log(space / range * SpaceRange + 1, 2) + Minimum;
+			return Math.Log(space / range * SpaceRange + 1, SpaceRange + 1) * SpaceRange + Minimum;
 		}
 	}
 }

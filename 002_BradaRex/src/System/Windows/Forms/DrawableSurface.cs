@@ -75,6 +75,8 @@ namespace System.Windows.Forms
                 }
             }
 
+            // The sender draws on after this handler, so its Graphics is given back as it came.
+            var state = e.Graphics.Save();
             // Check sender is not base
             if (senderCtrl != _base)
             {
@@ -89,6 +91,7 @@ namespace System.Windows.Forms
 
             // Call user painting event
             doPaint(sender, e);
+            e.Graphics.Restore(state);
         }
 
         /// <summary>
