@@ -156,12 +156,17 @@ namespace Tests
             try
             {
                 Assert.Equal(HttpStatusCode.Unauthorized, status("http://127.0.0.1:" + PORT + "/Settings"));
+                // A malformed login gets the same login page.
+                foreach (string authorization in new[] { "Bearer x", "Basic bm9jb2xvbg==" })
+                    Assert.Equal(HttpStatusCode.Unauthorized, status("http://127.0.0.1:" + PORT + "/", authorization));
 
                 page(cfg, "updateProperty", "Settings", new NameValueCollection { { "Level", "7" } });
                 Assert.Equal(7, settings.Level);
                 Assert.True(updated.Wait(5000));
                 Assert.Equal(new[] { "Settings.Level=7" }, updates);
 
+                // The link that sets a field escapes the new value.
+                Assert.Contains("?Level=' + escape(v);", page(cfg, "displayObject", "Settings"));
                 Assert.Contains("child", page(cfg, "displayObject", "Settings.Child"));
                 Assert.Contains("<td>NULL</td><td>null</td>", page(cfg, "displayObject", "List"));
                 Assert.Contains("is not found", page(cfg, "displayObject", "Settings.Missing.Name"));
@@ -173,31 +178,6 @@ namespace Tests
             {
                 cfg.Stop();
             }
-        }
-
-        [Fact]
-        public void AMalformedLoginIsAnsweredWithTheLoginPage()
-        {
-            WebConfigurator cfg = new WebConfigurator("Test", PORT);
-            Assert.True(cfg.Start());
-            try
-            {
-                foreach (string authorization in new[] { "Bearer x", "Basic bm9jb2xvbg==" })
-                    Assert.Equal(HttpStatusCode.Unauthorized, status("http://127.0.0.1:" + PORT + "/", authorization));
-                Assert.Equal(HttpStatusCode.Unauthorized, status("http://127.0.0.1:" + PORT + "/"));
-            }
-            finally
-            {
-                cfg.Stop();
-            }
-        }
-
-        [Fact]
-        public void TheLinkThatSetsAFieldEscapesTheNewValue()
-        {
-            WebConfigurator cfg = new WebConfigurator("Test", PORT);
-            cfg.Objects.Add("Settings", new Settings());
-            Assert.Contains("?Level=' + escape(v);", page(cfg, "displayObject", "Settings"));
         }
     }
 }
