@@ -56,6 +56,8 @@ namespace Tests
                 Sample saved = new Sample { Text = "settings & more", Number = 42, Flag = true };
                 Assert.False(controller.SaveProperty(saved, file));
                 Assert.True(controller.SaveProperty(saved, file, true, new AESEncryptor()));
+                // A save whose encryption fails leaves the file as it was.
+                Assert.Throws<EncryptionException>(() => controller.SaveProperty(saved, file, true, new AESEncryptor(), new byte[5]));
                 Assert.DoesNotContain("settings", File.ReadAllText(file));
                 Sample loaded = controller.LoadProperty(file, new AESEncryptor());
                 Assert.Equal(saved.Text, loaded.Text);
@@ -63,6 +65,14 @@ namespace Tests
                 Assert.Equal(saved.Flag, loaded.Flag);
                 Assert.Throws<EncryptionException>(() => controller.LoadProperty(file, new AESEncryptor(), new byte[16]));
             }
+        }
+
+        [Fact]
+        public void TheBinaryFormatRefusesAFileOfAnotherType()
+        {
+            string file = Path.GetTempFileName();
+            Assert.True(new BinaryPropertyController<Exception>().SaveProperty(new Exception("not a sample"), file, true));
+            Assert.Throws<SerializationException>(() => new BinaryPropertyController<Sample>().LoadProperty(file));
         }
     }
 
@@ -171,6 +181,14 @@ namespace Tests
                 Assert.Contains("<td>NULL</td><td>null</td>", page(cfg, "displayObject", "List"));
                 Assert.Contains("is not found", page(cfg, "displayObject", "Settings.Missing.Name"));
                 Assert.Contains("is not found", page(cfg, "updateProperty", "Settings.Missing", new NameValueCollection { { "Name", "x" } }));
+
+                // A value with quotes and markup is shown as text, and handed to the prompt as a
+                // script string.
+                page(cfg, "updateProperty", "Settings.Child", new NameValueCollection { { "Name", "Tom's \"best\" <i>" } });
+                string child = page(cfg, "displayObject", "Settings.Child");
+                Assert.Contains("'Tom&#39;s &quot;best&quot; &lt;i&gt;'</a>", child);
+                Assert.Contains("to ?', 'Tom\\u0027s \\&quot;best\\&quot; \\u003ci\\u003e')", child);
+                Assert.DoesNotContain("<i>", child);
 
                 Assert.Equal(HttpStatusCode.Unauthorized, status("http://127.0.0.1:" + PORT + "/List"));
             }

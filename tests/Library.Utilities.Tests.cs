@@ -46,7 +46,8 @@ namespace Tests
         [Fact]
         public void ParsedChartRunsIntoItsFinalState()
         {
-            FiniteStateMachine<int> fsm = new XMLParser<int>().Parse(WriteChart("<?xml version=\"1.0\" encoding=\"utf-8\"?>"));
+            string chart = WriteChart("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
+            FiniteStateMachine<int> fsm = new XMLParser<int>().Parse(chart);
             Assert.Equal(3, fsm.StateCount);
             Assert.False(fsm.Proceed(2));
             Assert.True(fsm.Proceed(1));
@@ -58,6 +59,13 @@ namespace Tests
             Assert.Equal("finished", fsm.CurrentState.ToString());
             Assert.True(fsm.CurrentState.Valid);
             Assert.Equal(new[] { 1, 3, 1, 2 }, fsm.Path);
+
+            // The parser lets go of a file it has read, and of one it refused.
+            string refused = Path.GetTempFileName();
+            File.WriteAllText(refused, "<Unknown />");
+            Assert.Throws<System.Xml.XmlException>(() => new XMLParser<int>().Parse(refused));
+            foreach (string file in new[] { chart, refused })
+                File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
     }
 

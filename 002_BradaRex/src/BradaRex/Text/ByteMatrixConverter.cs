@@ -58,15 +58,19 @@ namespace BradaRex.Text
 
         public byte[] GetMatrix(char c)
         {
-            if (_book.ContainsKey(c))
-                return _book[c];
+            // The book is read under the same lock that generateMatrix adds to it under.
+            lock (this)
+            {
+                if (_book.ContainsKey(c))
+                    return _book[c];
 
-            generateMatrix(c);
-            
-            if (_book.ContainsKey(c))
-                return _book[c];
+                generateMatrix(c);
 
-            return null;
+                if (_book.ContainsKey(c))
+                    return _book[c];
+
+                return null;
+            }
         }
 
         private void generateMatrix(char c)

@@ -784,11 +784,13 @@ namespace BradaRex.WebConfigurator
 			{
 				if (property.CanWrite)
 				{
-					sw.WriteLine("<a href=\"javascript:var v=prompt('Setting " + property.Name + " to ?', '" + property.GetValue(obj, null) + "'); if(v != null){location.href='" + path + "?" + property.Name + "=' + escape(v);}\">'" + property.GetValue(obj, null) + "'</a>");
+					// The value goes into a script string inside an attribute, and into the page,
+					// encoded for each.
+					sw.WriteLine("<a href=\"javascript:var v=prompt('Setting " + property.Name + " to ?', '" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(Convert.ToString(property.GetValue(obj, null)))) + "'); if(v != null){location.href='" + path + "?" + property.Name + "=' + escape(v);}\">'" + HttpUtility.HtmlEncode(property.GetValue(obj, null)) + "'</a>");
 				}
 				else
 				{
-					sw.WriteLine("'" + property.GetValue(obj, null) + "'");
+					sw.WriteLine("'" + HttpUtility.HtmlEncode(property.GetValue(obj, null)) + "'");
 				}
 			}
 			// Array?
@@ -827,7 +829,7 @@ namespace BradaRex.WebConfigurator
 			// Primitive type?
 			if (field.FieldType.IsPrimitive || field.FieldType == typeof(string))
 			{
-				sw.WriteLine("<a href=\"javascript:var v=prompt('Setting " + field.Name + " to ?', '" + field.GetValue(obj) + "'); if(v != null){location.href='" + path + "?" + field.Name + "=' + escape(v);}\">'" + field.GetValue(obj) + "'</a>");
+				sw.WriteLine("<a href=\"javascript:var v=prompt('Setting " + field.Name + " to ?', '" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(Convert.ToString(field.GetValue(obj)))) + "'); if(v != null){location.href='" + path + "?" + field.Name + "=' + escape(v);}\">'" + HttpUtility.HtmlEncode(field.GetValue(obj)) + "'</a>");
 			}
 			// Array?
 			else if (field.FieldType.IsArray)

@@ -37,14 +37,15 @@ namespace BradaRex.FileSystem.PropertyController
 			{
 				return false;
 			}
-			FileStream fs = new FileStream(filename, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
+			// With an encryptor, the plain data stays in memory; only the cipher reaches the file.
+			Stream fs = encryptor != null ? (Stream)new MemoryStream() : new FileStream(filename, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
 			_formatter.Serialize(fs, data);
 			if (encryptor != null) {
 				fs.Seek(0, SeekOrigin.Begin);
 				byte[] content = new BinaryReader(fs).ReadBytes((int)fs.Length);
 				byte[] cipher = key == null ? encryptor.Encrypt(content) : encryptor.Encrypt(content, key);
 				fs.Close();
-				fs = new FileStream(filename, FileMode.Open, FileAccess.Write, FileShare.None);
+				fs = new FileStream(filename, FileMode.Create, FileAccess.Write, FileShare.None);
 				fs.Write(cipher, 0, cipher.Length);
 			}
 			fs.Close();
@@ -66,23 +67,27 @@ namespace BradaRex.FileSystem.PropertyController
 			FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.None);
 			String tempFileName = null;
 			FileStream tfs = null;
-			if (decryptor != null) {
-				tempFileName = getTempFile();
-				tfs = new FileStream(tempFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
-				byte[] cipher = new BinaryReader(fs).ReadBytes((int)fs.Length);
-				byte[] plain = key == null ? decryptor.Decrypt(cipher) : decryptor.Decrypt(cipher, key);
-				tfs.Write(plain, 0, plain.Length);
-				tfs.Seek(0, SeekOrigin.Begin);
-			} 
-			DataType obj = _formatter.Deserialize(tfs == null ? fs : tfs) as DataType;
-			if (tfs != null) {
-				tfs.Close();
-				tfs.Dispose();
-				File.Delete(tempFileName);
+			// The files are closed and the temporary one deleted also when decryption or
+			// deserialization fails.
+			try {
+				if (decryptor != null) {
+					tempFileName = getTempFile();
+					tfs = new FileStream(tempFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+					byte[] cipher = new BinaryReader(fs).ReadBytes((int)fs.Length);
+					byte[] plain = key == null ? decryptor.Decrypt(cipher) : decryptor.Decrypt(cipher, key);
+					tfs.Write(plain, 0, plain.Length);
+					tfs.Seek(0, SeekOrigin.Begin);
+				} 
+				return _formatter.Deserialize(tfs == null ? fs : tfs) as DataType;
+			} finally {
+				if (tfs != null) {
+					tfs.Close();
+					tfs.Dispose();
+					File.Delete(tempFileName);
+				}
+				fs.Close();
+				fs.Dispose();
 			}
-			fs.Close();
-			fs.Dispose();
-			return obj;
 		}
 		
 		protected virtual String getTempFile()

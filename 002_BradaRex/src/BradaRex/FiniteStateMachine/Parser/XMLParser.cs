@@ -47,7 +47,15 @@ namespace BradaRex.FiniteStateMachine.Parser
             checkFile( file );
             initParser( file );
 
-            parseXML();
+            // The file is closed once read, also when it is refused.
+            try
+            {
+                parseXML();
+            }
+            finally
+            {
+                _xml.Close();
+            }
 
             return buildFSM();
         }

@@ -86,12 +86,11 @@ namespace System.Collections.Generic
         /// <param name="item"></param>
         new public void Enqueue( T item )
         {
-            // The add happens outside the lock, so only the trimming is serialised with Capacity
-            // changes.
-            base.Enqueue( item );
-
+            // The add and the trimming are both serialised with Capacity changes.
             lock ( _lock )
             {
+                base.Enqueue( item );
+
                 // Drops from the front, so the newest items stay; capacity 3 with 1,2,3 then
                 // enqueue 4 leaves 2,3,4.
                 while ( this.Count > _capacity )
