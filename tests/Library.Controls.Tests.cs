@@ -141,6 +141,19 @@ namespace Tests
         }
 
         [Fact]
+        public void ADisposedMarqueeBarStopsItsTimer()
+        {
+            foreach (Control bar in new Control[] { new CircleProgressBar(), new RingProgressBar() })
+            {
+                ((dynamic)bar).Style = ProgressBarStyle.Marquee;
+                System.Timers.Timer timer = Reach.Get<System.Timers.Timer>(bar, "_timer");
+                Assert.True(timer.Enabled);
+                bar.Dispose();
+                Assert.False(timer.Enabled);
+            }
+        }
+
+        [Fact]
         public void HotKeyNamesFollowFormatConnectorAndLength()
         {
             GlobalHotKey key = new GlobalHotKey(Keys.K, alt: true, ctrl: true);

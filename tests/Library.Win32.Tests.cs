@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using BradaRex;
@@ -36,12 +38,31 @@ namespace Tests
             Assert.Equal(263, error);
         }
 
-        [Fact]
-        public void SleepModeReportsWhetherTheSameCallWasInForce()
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static WeakReference openedAndClosed()
         {
-            Assert.False(WindowsSleepManager.ChangeSleepMode(true, false));
+            MCIPlayer player = new MCIPlayer();
+            Assert.True(player.Open(Media.Wave("mci-closed", 500)));
+            Assert.True(player.Close());
+            return new WeakReference(player);
+        }
+
+        [Fact]
+        public void AClosedMciPlayerIsNotKeptByTheApplication()
+        {
+            WeakReference player = openedAndClosed();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            Assert.False(player.IsAlive);
+        }
+
+        [Fact]
+        public void SleepModeReportsThatTheStateWasSet()
+        {
             Assert.True(WindowsSleepManager.ChangeSleepMode(true, false));
-            Assert.False(WindowsSleepManager.ChangeSleepMode());
+            Assert.True(WindowsSleepManager.ChangeSleepMode(true, false));
+            Assert.True(WindowsSleepManager.ChangeSleepMode());
         }
 
         [Fact]

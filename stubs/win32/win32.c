@@ -1,6 +1,6 @@
-/* Stand-in for the Windows calls the library makes (winmm.dll's mciSendString, kernel32.dll's
- * GetShortPathName and SetThreadExecutionState, user32.dll's RegisterHotKey and UnregisterHotKey),
- * which are not on Linux; Mono reaches it through the dllmap entries in BradaRex.dll.config and
+/* Stand-in for the Windows calls the library makes (winmm.dll's mciSendString and mciGetDeviceID,
+ * kernel32.dll's GetShortPathName and SetThreadExecutionState, user32.dll's RegisterHotKey and
+ * UnregisterHotKey), which are not on Linux; Mono reaches it through the dllmap entries in BradaRex.dll.config and
  * BradaRex.Media.dll.config. The MCI part serves only the commands MCIPlayer sends: it reads the
  * length of a WAV file from its header and moves the position on by the clock times the speed
  * while playing, but plays no sound and sends no notify message. The hotkey part keeps the table
@@ -25,13 +25,14 @@
 
 typedef struct {
     char alias[128];
+    int id;
     long length, position, speed;
     int playing;
     double since;
 } Device;
 
 static Device devices[MAX_DEVICES];
-static int device_count;
+static int device_count, last_id;
 
 static double now_ms(void)
 {
@@ -104,9 +105,17 @@ static int open_device(const char *path, const char *alias)
     Device *d = &devices[device_count++];
     memset(d, 0, sizeof *d);
     snprintf(d->alias, sizeof d->alias, "%s", alias);
+    d->id = ++last_id;
     d->length = length;
     d->speed = 1000;
     return 0;
+}
+
+/* The id of an open device, as its notify messages carry it; 0 for no such device. */
+int mciGetDeviceID(const char *alias)
+{
+    Device *d = find_device(alias);
+    return d ? d->id : 0;
 }
 
 static int answer(char *buffer, int size, long value)
@@ -176,7 +185,8 @@ int GetShortPathName(const char *longPath, char *shortPath, int size)
     return length;
 }
 
-static uint32_t execution_state;
+/* A thread's state before its first call: ES_CONTINUOUS alone. */
+static uint32_t execution_state = 0x80000000u;
 
 uint32_t SetThreadExecutionState(uint32_t flags)
 {

@@ -22,10 +22,8 @@ namespace BradaRex
                 target |= ExecutionState.SystemRequired;
 
             var result = SetThreadExecutionState(target);
-            // SetThreadExecutionState returns the previous state, so this is true only when the
-            // same flags were already set, as on a repeat call; a first call or a failed call (0)
-            // gives false.
-            return target == result;
+            // SetThreadExecutionState returns the previous state, or 0 when the call failed.
+            return result != ExecutionState.Unknown;
         }
 
         #region Private definitions

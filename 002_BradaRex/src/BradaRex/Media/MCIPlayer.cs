@@ -18,6 +18,9 @@ namespace BradaRex.Media
         [DllImport("winmm.dll", EntryPoint = "mciSendString")]
         static extern int mciSendString(string command, System.Text.StringBuilder buffer, int bufferSize, IntPtr hwndCallback);
 
+        [DllImport("winmm.dll", EntryPoint = "mciGetDeviceID")]
+        static extern int mciGetDeviceID(string device);
+
         [DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         static extern int GetShortPathName(
             [MarshalAs(UnmanagedType.LPTStr)]
@@ -95,7 +98,8 @@ namespace BradaRex.Media
         /// <returns>Generated alias.</returns>
         protected string genRandomAlias()
         {
-            return "BradaRex" + DateTime.Now.Millisecond.ToString() + new Random().Next().ToString();
+            // A new GUID each time, so players made within one clock tick differ too.
+            return "BradaRex" + Guid.NewGuid().ToString("N");
         }
 
         private string _shortPath;
@@ -120,19 +124,28 @@ namespace BradaRex.Media
 
         public MCIPlayer()
         {
-            Application.AddMessageFilter(this);
             _alias = genRandomAlias();
         }
 
+        /// <summary>
+        /// The player filters messages only while a media is open, so a closed player is not kept
+        /// alive by the application.
+        /// </summary>
         protected override bool open(string path)
         {
             _shortPath = getShortPath(path);
-            return sendMCI(String.Format("open \"{0}\" alias {1}", _shortPath.Replace("\"", ""), _alias));
+            bool opened = sendMCI(String.Format("open \"{0}\" alias {1}", _shortPath.Replace("\"", ""), _alias));
+            if (opened)
+                Application.AddMessageFilter(this);
+            return opened;
         }
 
         protected override bool close()
         {
-            return sendMCI(String.Format("close {0}", _alias));
+            bool closed = sendMCI(String.Format("close {0}", _alias));
+            if (closed)
+                Application.RemoveMessageFilter(this);
+            return closed;
         }
 
         protected override bool play()
@@ -233,7 +246,8 @@ namespace BradaRex.Media
 
         public bool PreFilterMessage(ref Message m)
         {
-            if(m.Msg == MCI_NOTIFY)
+            // The notify names its device in LParam; another player's device is not this one's.
+            if(m.Msg == MCI_NOTIFY && m.LParam.ToInt32() == mciGetDeviceID(_alias))
             {
                 if(m.WParam.ToInt32() == MCI_NOTIFY_SUCCESS)
                 {

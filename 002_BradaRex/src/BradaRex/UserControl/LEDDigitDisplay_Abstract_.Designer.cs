@@ -90,6 +90,11 @@ namespace BradaRex.UserControl
                 components.Dispose();
             }
             base.Dispose( disposing );
+            if( disposing )
+            {
+                _offBrush.Dispose();
+                _foreBrush.Dispose();
+            }
         }
 
         #region ComponentDesigner generated code

@@ -51,7 +51,8 @@ namespace BradaRex.ExtensionMethod.Graphics
             }
             else
             {
-                g.DrawPath( pen, createPath( x, y, width, height, radius ) );
+                using ( GraphicsPath path = createPath( x, y, width, height, radius ) )
+                    g.DrawPath( pen, path );
             }
         }
 
@@ -85,7 +86,8 @@ namespace BradaRex.ExtensionMethod.Graphics
             }
             else
             {
-                g.DrawPath( pen, createPath( x, y, width, height, radius ) );
+                using ( GraphicsPath path = createPath( x, y, width, height, radius ) )
+                    g.DrawPath( pen, path );
             }
         }
 
@@ -119,7 +121,8 @@ namespace BradaRex.ExtensionMethod.Graphics
             }
             else
             {
-                g.FillPath( brush, createPath( x, y, width, height, radius ) );
+                using ( GraphicsPath path = createPath( x, y, width, height, radius ) )
+                    g.FillPath( brush, path );
             }
         }
 
@@ -153,7 +156,8 @@ namespace BradaRex.ExtensionMethod.Graphics
             }
             else
             {
-                g.FillPath( brush, createPath( x, y, width, height, radius ) );
+                using ( GraphicsPath path = createPath( x, y, width, height, radius ) )
+                    g.FillPath( brush, path );
             }
         }
 

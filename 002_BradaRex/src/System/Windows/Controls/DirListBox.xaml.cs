@@ -48,10 +48,9 @@ namespace System.Windows.Controls
         /// <returns>Content of the item.</returns>
         public string get_DirList( int index )
         {
-            // The check uses SelectedIndex, not index: when nothing beyond the path levels is
-            // selected this returns an empty string for any index, otherwise it reads Items[index
-            // + _level].
-            return this.SelectedIndex - _level < 0 ? string.Empty : base.Items[index + _level].ToString();
+            // An index outside the sub-directories gives an empty string; the rows are panels, so
+            // the path is read from _dirs[index + _level].
+            return index < 0 || index + _level >= _dirs.Count ? string.Empty : _dirs[index + _level];
         }
 
         /// <summary>
@@ -104,7 +103,8 @@ namespace System.Windows.Controls
         public string Path
         {
             get { return _path; }
-            set { setPath( value ); }
+            // The rows are rebuilt for the new directory, which is then selected among them.
+            set { setPath( value ); refreshListBox(); selectCurrentDir(); }
         }
 
 #pragma warning disable
@@ -116,9 +116,8 @@ namespace System.Windows.Controls
         [DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
         public new object SelectedItem
         {
-            // Indexes _dirs by SelectedIndex, so it throws when SelectedIndex is -1 or past the
-            // end of _dirs.
-            get { return _dirs[this.SelectedIndex].ToString(); }
+            // Null when nothing is selected.
+            get { return this.SelectedIndex < 0 ? null : _dirs[this.SelectedIndex].ToString(); }
         }
 
         /// <summary>
@@ -128,7 +127,7 @@ namespace System.Windows.Controls
         [Browsable( false )]
         public new object SelectedValue
         {
-            get { return _dirs[this.SelectedIndex].ToString(); }
+            get { return this.SelectedIndex < 0 ? null : _dirs[this.SelectedIndex].ToString(); }
         }
 
         /// <summary>
@@ -293,15 +292,15 @@ namespace System.Windows.Controls
 
             if ( path != _path )
             {
-                // Change is raised before _level and _path are updated, so handlers reading Path
-                // or DirListIndex still see the old directory.
-                OnChange( new EventArgs() );
-
                 // Equals the number of ancestor rows added above, because both split on the same
                 // separator; "C:\a\b" gives 3.
                 _level = getDirLevel( path );
 
                 _path = path;
+
+                // Change is raised after _level and _path are updated, so handlers reading Path
+                // or DirListIndex see the new directory.
+                OnChange( new EventArgs() );
             }
         }
 

@@ -35,8 +35,12 @@ namespace System.Windows.Controls {
                 _drives.Add(info);
             }
             refreshComboBox();
-            // After the list is filled, the drive of the current working directory is preselected.
-            Drive = Environment.CurrentDirectory;
+            // After the list is filled, the drive of the current working directory is preselected;
+            // a working directory on no drive, such as a network share, leaves none selected.
+            try {
+                Drive = Environment.CurrentDirectory;
+            }
+            catch (ArgumentException) { }
         }
         /// <summary>
         /// Reset and apply items
@@ -132,12 +136,12 @@ namespace System.Windows.Controls {
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public object SelectedItem {
-            get { return _drives[SelectedIndex].ToString(); }
+            get { return SelectedIndex < 0 ? null : _drives[SelectedIndex].ToString(); }
         }
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public object SelectedValue {
-            get { return _drives[SelectedIndex].ToString(); }
+            get { return SelectedIndex < 0 ? null : _drives[SelectedIndex].ToString(); }
         }
         [Browsable(false)]
         public IEnumerable ItemsSource {

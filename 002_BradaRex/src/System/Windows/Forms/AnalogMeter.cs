@@ -542,7 +542,9 @@ namespace System.Windows.Forms
         {
             // The square image sides use the longer text dimension so the rotated text is not
             // clipped.
-            SizeF strSize = Graphics.FromHwnd(IntPtr.Zero).MeasureString(value.ToString(), f);
+            SizeF strSize;
+            using (Graphics screen = Graphics.FromHwnd(IntPtr.Zero))
+                strSize = screen.MeasureString(value.ToString(), f);
 
             int imgSize = (int)Math.Ceiling(strSize.Width > strSize.Height ? strSize.Width : strSize.Height);
 
@@ -555,6 +557,7 @@ namespace System.Windows.Forms
             // Adds 90 degrees to undo the frame's -90 rotation, so the text lies along its radius.
             g.RotateTransform(degree + 90);
             g.DrawString(value.ToString(), f, _calibrationNumBrush, -strSize.Width / 2, -strSize.Height / 2);
+            g.Dispose();
 
             return img;
         }

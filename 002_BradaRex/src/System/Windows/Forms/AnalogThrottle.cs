@@ -587,6 +587,12 @@ namespace System.Windows.Forms
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing)
+            {
+                _panelBrush.Dispose();
+                _railBrush.Dispose();
+                _alertBrush.Dispose();
+            }
         }
         #endregion
 

@@ -150,8 +150,8 @@ namespace System.Windows.Forms {
             setCharacterValue();
             int i = 0;
             foreach (LEDDigitDisplay item in _characters) {
-                // TranslateTransform adds to the previous offset, so the shift grows with i for
-                // each digit rather than being set per digit.
+                // Each digit's paintDigit ends with ResetTransform, so the shift is set afresh per
+                // digit: 0, one width, two widths, ...
                 g.TranslateTransform(i++ * item.Width, 0);
                 item.paintDigit(g);
             }

@@ -487,6 +487,14 @@ namespace System.Windows.Forms
 				components.Dispose();
 			}
 			base.Dispose(disposing);
+			// After the base, which may still raise VisibleChanged, so the marquee timer stops
+			// for good.
+			if (disposing)
+			{
+				_timer.Dispose();
+				_backgroundCircleBrush.Dispose();
+				_foregroundCircleBrush.Dispose();
+			}
 		}
 
 		/// <summary>

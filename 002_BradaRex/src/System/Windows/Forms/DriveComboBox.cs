@@ -204,7 +204,12 @@ namespace System.Windows.Forms
             base.Items.AddRange( DriveInfo.GetDrives() );
             _initializing = false;
 
-            Drive = drive;
+            // A working directory on no drive, such as a network share, leaves none selected.
+            try
+            {
+                Drive = drive;
+            }
+            catch( ArgumentException ) { }
         }
 
         /// <summary>
@@ -235,6 +240,7 @@ namespace System.Windows.Forms
             _bound.X += icon.Width + 2;
             _bound.Y = ytop;
             e.Graphics.DrawString( infoToString( info ), e.Font, textBrush, _bound );
+            textBrush.Dispose();
 
             e.DrawFocusRectangle();
         }

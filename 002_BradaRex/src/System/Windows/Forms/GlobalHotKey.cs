@@ -122,11 +122,12 @@ namespace System.Windows.Forms
                 // While this instance holds the combination, the probe would fail against itself,
                 // so it reports false.
                 if (_registered) return false;
+                Control probe = new Control();
                 try
                 {
                     // Probes by registering against a throwaway control and releasing it at once;
                     // a false result means another owner holds the combination.
-                    if (!Register(new Control()))
+                    if (!Register(probe))
                         return false; // already registered from other application
                     else
                     {
@@ -141,6 +142,10 @@ namespace System.Windows.Forms
                 catch (NotSupportedException)
                 {
                     return false; // not working (ex:remote desktop)
+                }
+                finally
+                {
+                    probe.Dispose();
                 }
             }
         }

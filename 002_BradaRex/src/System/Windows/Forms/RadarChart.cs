@@ -341,7 +341,9 @@ namespace System.Windows.Forms
         private System.Drawing.Image createNumberImage( Font f, Brush b, decimal value )
         {
             // A screen graphics context is used only to measure the text.
-            var size = Graphics.FromHwnd( IntPtr.Zero ).MeasureString( value.ToString(), f );
+            SizeF size;
+            using ( var screen = Graphics.FromHwnd( IntPtr.Zero ) )
+                size = screen.MeasureString( value.ToString(), f );
             // The bitmap is square with side equal to the longer text dimension, so the text still
             // fits after rotating 90°.
             int l = (int)Math.Ceiling( size.Width > size.Height ? size.Width : size.Height );
@@ -355,6 +357,7 @@ namespace System.Windows.Forms
             ig.RotateTransform( 90 );
 
             ig.DrawString( value.ToString(), f, b, -size.Width / 2, -size.Height / 2 );
+            ig.Dispose();
 
             return img;
         }
@@ -401,7 +404,6 @@ namespace System.Windows.Forms
                     pc.Radius = value2Len( _values[i] );
                 }
 
-                // These images are not disposed here, unlike in drawCalibrationNumber.
                 var img = createNumberImage( this._numberFont, this._numberBrush, this._values[i] );
 
                 var point = pc.GetPoint( angle );
@@ -411,6 +413,7 @@ namespace System.Windows.Forms
                 point.Y -= img.Height / 2;
 
                 g.DrawImage( img, point );
+                img.Dispose();
 
                 angle += spacing;
             }

@@ -152,7 +152,7 @@ namespace System.Windows.Forms
             set
             {
                 _keepSquare = value;
-                if (Height != Width)
+                if (value && Height != Width)
                     Height = Width;
             }
         }

@@ -84,7 +84,7 @@ namespace System.Windows.Forms
 			}
 			set
 			{
-				if (!MAP.ContainsKey(Convert.ToChar(value))) {
+				if (value < Char.MinValue || value > Char.MaxValue || !MAP.ContainsKey(Convert.ToChar(value))) {
 					value = (Int32)' ';
 				}
 				Digit = Convert.ToChar(value);

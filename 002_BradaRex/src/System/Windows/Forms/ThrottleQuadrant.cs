@@ -428,6 +428,11 @@ namespace System.Windows.Forms {
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing) {
+                _panelBrush.Dispose();
+                _railBrush.Dispose();
+                _carrierPen.Dispose();
+            }
         }
 
         private void InitializeComponent() {

@@ -413,8 +413,11 @@ namespace System.Windows.Forms
                 new Point(0,barH1),
                 new Point(0,_bar.Height)
             };
+            Image old = _bar.Image;
             _bar.Image = new Bitmap(_bar.Width, _bar.Height,
                 System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            if (old != null)
+                old.Dispose();
             global::System.Drawing.Graphics g = global::System.Drawing.Graphics.FromImage(_bar.Image);
             g.SmoothingMode = global::System.Drawing.Drawing2D.SmoothingMode.HighQuality;
             // FillPolygon uses the brush's current colour, so BarColor calls resizeBar to bake a
