@@ -297,6 +297,9 @@ namespace TalviBex.Colors {
 		/// recorded.
 		/// </summary>
 		private void generateGradient(Rectangle rect) {
+			// The brushes built before are replaced for good.
+			if (_backgroundGradient != null) _backgroundGradient.Dispose();
+			if (_glossGradient != null) _glossGradient.Dispose();
 			_backgroundGradient = generateBackgroundGradient(rect);
 			_glossGradient = generateGlossGradient(rect);
 			_lastBackground = rect;

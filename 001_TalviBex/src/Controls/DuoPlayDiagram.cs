@@ -151,15 +151,29 @@ namespace TalviBex.Controls
 
             if (_config != null)
             {
-                using (Graphics g = pe.Graphics)
-                {
-                    this.drawNameSpace(g);
-                    this.drawBarArea(g);
-                }
+                // The Graphics belongs to the paint event, so it is not disposed here.
+                Graphics g = pe.Graphics;
+                this.drawNameSpace(g);
+                this.drawBarArea(g);
             }
             else
             {
                 pe.Graphics.DrawString("Config is NULL, can not show diagram.", this.Font, _foreBrush, 0, 0);
+            }
+        }
+
+        /// <summary>
+        /// The pen and brushes go with the control.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            if (disposing)
+            {
+                _forePen.Dispose();
+                _foreBrush.Dispose();
+                _left.Dispose();
+                _right.Dispose();
             }
         }
 

@@ -67,7 +67,7 @@ namespace TalviBex.Controls
 
         /// <summary>
         /// Formats milliseconds as time with the raw count appended. For example, 3723456 gives
-        /// "1:02:03.456 (3723456)" and 65000 gives "1:05.0 (65000)". Hours appear only when
+        /// "1:02:03.456 (3723456)" and 65000 gives "1:05.000 (65000)". Hours appear only when
         /// nonzero.
         /// </summary>
         private string len2time(int len)
@@ -78,8 +78,8 @@ namespace TalviBex.Controls
             var g = len % 1000;
 
             return h == 0
-                ? string.Format("{0}:{1:00}.{2} ({3})", m, s, g, len)
-                : string.Format("{0}:{1:00}:{2:00}.{3} ({4})", h, m, s, g, len);
+                ? string.Format("{0}:{1:00}.{2:000} ({3})", m, s, g, len)
+                : string.Format("{0}:{1:00}:{2:00}.{3:000} ({4})", h, m, s, g, len);
         }
 
         private void updateDiagram()

@@ -478,6 +478,8 @@ namespace TalviBex.Players
             }
             else
             {
+                // A pair that cannot start together does not play on one side alone.
+                _left.Stop();
                 return false;
             }
         }

@@ -137,14 +137,15 @@ namespace TalviBex.Playlists
             if (formatter == null || !File.Exists(filename)) {
                 return false;
             }
-            // Past this point, a non-append load that imports nothing or throws leaves the list
-            // empty.
-            if (!append) {
-                _list.Clear();
-            }
             try {
+                var media = formatter.Import(filename).ToList();
+                // A non-append load replaces the list only when the import brought something; one
+                // that imports nothing or throws leaves it as it was.
+                if (!append && media.Count > 0) {
+                    _list.Clear();
+                }
                 int cnt = _list.Count;
-                _list.AddRange(formatter.Import(filename));
+                _list.AddRange(media);
                 if (_list.Count == cnt) {
                     return false; // failed import or file is empty
                 }

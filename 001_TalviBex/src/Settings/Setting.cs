@@ -51,6 +51,7 @@ namespace TalviBex.Settings {
 				key = key.OpenSubKey(KEY_PATH);
 				if (key == null) return null;
 				Object o = key.GetValue(CONFIG_NAME);
+				key.Close();
 				// Only a string value holds the serialized XML; any other value kind counts as no
 				// setting.
 				if (o == null || !(o is String)) return null;
@@ -71,6 +72,7 @@ namespace TalviBex.Settings {
 				StringWriter sw = new StringWriter();
 				xml.Serialize(sw, setting);
 				subKey.SetValue(CONFIG_NAME, sw.ToString());
+				subKey.Close();
 			}
 			catch {
 				return false;
