@@ -139,16 +139,14 @@ namespace TalviBex.Playlists
             }
             try {
                 var media = formatter.Import(filename).ToList();
-                // A non-append load replaces the list only when the import brought something; one
-                // that imports nothing or throws leaves it as it was.
-                if (!append && media.Count > 0) {
-                    _list.Clear();
-                }
-                int cnt = _list.Count;
-                _list.AddRange(media);
-                if (_list.Count == cnt) {
+                // A load that imports nothing or throws leaves the list as it was.
+                if (media.Count == 0) {
                     return false; // failed import or file is empty
                 }
+                if (!append) {
+                    _list.Clear();
+                }
+                _list.AddRange(media);
             }
             catch {
                 return false;
