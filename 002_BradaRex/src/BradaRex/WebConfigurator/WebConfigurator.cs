@@ -236,16 +236,16 @@ namespace BradaRex.WebConfigurator
 
 				_isRunning = true;
 				_service.Start();
-				_t = new Thread(serve);
-				_t.IsBackground = true;
-				_t.Start();
+				_thread = new Thread(serve);
+				_thread.IsBackground = true;
+				_thread.Start();
 				return true;
 			}
 		}
 
 		private HttpListener _service;
 		private bool _isRunning;
-		private Thread _t;
+		private Thread _thread;
 
 		/// <summary>
 		/// Stop WebConfigurator.

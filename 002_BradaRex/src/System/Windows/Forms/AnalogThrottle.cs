@@ -67,9 +67,9 @@ namespace System.Windows.Forms
                 // Value is committed only on release; while dragging, only ValueScrolling is
                 // raised.
                 Value = calcBarValue();
-                if (_valueScrolled != null)
+                if (ValueScrolled != null)
                 {
-                    _valueScrolled(Value);
+                    ValueScrolled(Value);
                 }
             }
         }
@@ -86,10 +86,10 @@ namespace System.Windows.Forms
             else if (_bar.Top + offset + _halfBarHeight > _innerPanel.Top + _innerPanel.Height) _bar.Top = _innerPanel.Top + _innerPanel.Height - _bar.Height + _halfBarHeight;
             else _bar.Top += offset;
 
-            if (_valueScrolling != null)
+            if (ValueScrolling != null)
             {
                 // Reports the aligned value under the bar without changing Value.
-                _valueScrolling(normalizeValue(calcBarValue()));
+                ValueScrolling(normalizeValue(calcBarValue()));
             }
 
             Refresh();
@@ -144,8 +144,6 @@ namespace System.Windows.Forms
         private int _movingBar = -1;
         private byte _panelGlossy = 0;
         private int _halfBarHeight;
-        private ValueHandler _valueScrolling;
-        private ValueHandler _valueScrolled;
 
         /// <summary>
         /// Horizontal layout from each panel edge: a 10px border, then a 10px rail, then the inner
@@ -176,20 +174,10 @@ namespace System.Windows.Forms
         #region Public APIs
 
         [Category("Behavior")]
-        public event ValueHandler ValueScrolling
-        {
-            // A lock-free add: retries CompareExchange until no other thread has replaced the
-            // handler in between.
-            add { ValueHandler intensiveHandler = _valueScrolling; ValueHandler assumedHandler; do { assumedHandler = intensiveHandler; ValueHandler newHandler = (ValueHandler)Delegate.Combine(assumedHandler, value); intensiveHandler = System.Threading.Interlocked.CompareExchange(ref _valueScrolling, newHandler, assumedHandler); } while (intensiveHandler != assumedHandler); }
-            remove { ValueHandler intensiveHandler = _valueScrolling; ValueHandler assumedHandler; do { assumedHandler = intensiveHandler; ValueHandler newHandler = (ValueHandler)Delegate.Remove(assumedHandler, value); intensiveHandler = System.Threading.Interlocked.CompareExchange(ref _valueScrolling, newHandler, assumedHandler); } while (intensiveHandler != assumedHandler); }
-        }
+        public event ValueHandler ValueScrolling;
 
         [Category("Behavior")]
-        public event ValueHandler ValueScrolled
-        {
-            add { ValueHandler intensiveHandler = _valueScrolled; ValueHandler assumedHandler; do { assumedHandler = intensiveHandler; ValueHandler newHandler = (ValueHandler)Delegate.Combine(assumedHandler, value); intensiveHandler = System.Threading.Interlocked.CompareExchange(ref _valueScrolled, newHandler, assumedHandler); } while (intensiveHandler != assumedHandler); }
-            remove { ValueHandler intensiveHandler = _valueScrolled; ValueHandler assumedHandler; do { assumedHandler = intensiveHandler; ValueHandler newHandler = (ValueHandler)Delegate.Remove(assumedHandler, value); intensiveHandler = System.Threading.Interlocked.CompareExchange(ref _valueScrolled, newHandler, assumedHandler); } while (intensiveHandler != assumedHandler); }
-        }
+        public event ValueHandler ValueScrolled;
 
         /// <summary>
         /// Get or set alert area limit value.

@@ -201,8 +201,8 @@ namespace System.Windows.Forms {
         /// </summary>
         [Description("Occur when path changed.")]
         public event EventHandler Change {
-            add { onChange = (EventHandler)Delegate.Combine(onChange, value); }
-            remove { onChange = (EventHandler)Delegate.Remove(onChange, value); }
+            add { onChange += value; }
+            remove { onChange -= value; }
         }
         protected void OnChange(EventArgs e) {
             if (onChange != null)

@@ -25,8 +25,8 @@ namespace System.Windows.Forms
         /// <param name="e">Paint event arguement. Graphics has been scanned back to correct location.</param>
         private void doPaint(object sender, PaintEventArgs e)
         {
-            if (ao != null)
-                ao(sender, e);
+            if (Paint != null)
+                Paint(sender, e);
         }
 
         /// <summary>
@@ -150,39 +150,12 @@ namespace System.Windows.Forms
     {
         private System.ComponentModel.IContainer components;
 
-        private EventHandler<PaintEventArgs> ao;
-
         /// <summary>
         /// Painting event handler. You should put your painting code here.
         /// </summary>
         [Category("Appearance")]
-        public event EventHandler<PaintEventArgs> Paint
-        {
-            add
-            {
-                EventHandler<PaintEventArgs> prevHandler;
-                EventHandler<PaintEventArgs> currHandler = ao;
-                do
-                {
-                    prevHandler = currHandler;
-                    EventHandler<PaintEventArgs>  newHandler = (EventHandler<PaintEventArgs> )Delegate.Combine(prevHandler, value);
-                    currHandler = System.Threading.Interlocked.CompareExchange<EventHandler<PaintEventArgs>>(ref this.ao, newHandler, prevHandler);
-                }
-                while ((object) currHandler != (object) prevHandler);
-            }
-            remove
-            {
-                EventHandler<PaintEventArgs> prevHandler;
-                EventHandler<PaintEventArgs> currHandler = ao;
-                do
-                {
-                    prevHandler = currHandler;
-                    EventHandler<PaintEventArgs>  newHandler = (EventHandler<PaintEventArgs> )Delegate.Remove(prevHandler, value);
-                    currHandler = System.Threading.Interlocked.CompareExchange<EventHandler<PaintEventArgs>>(ref this.ao, newHandler, prevHandler);
-                }
-                while ((object) currHandler != (object) prevHandler);
-            }
-        }
+        public event EventHandler<PaintEventArgs> Paint;
+
         #region Windows Form Designer generated code
 
         private Form _base = null;
