@@ -117,12 +117,12 @@ namespace TalviBex.Playlists
         {
             // The index is taken before removal. Only the first occurrence is removed and
             // reported.
-            var cnt = _list.IndexOf(media);
-            if (cnt < 0) {
+            var index = _list.IndexOf(media);
+            if (index < 0) {
                 return;
             }
             if (_list.Remove(media)) {
-                OnMediaRemoved(new[] { cnt }, new[] { media });
+                OnMediaRemoved(new[] { index }, new[] { media });
             }
         }
 

@@ -803,7 +803,7 @@ namespace TalviBex
         /// <summary>播放控制按钮数组。</summary>
         private JMButton[] _playbackButtons;
         /// <summary>切换按钮。</summary>
-        private JMButton[] _swichButtons;
+        private JMButton[] _switchButtons;
         /// <summary>调参跳。</summary>
         private TickBar[] _tickBars;
         /// <summary>状态卷标。</summary>
@@ -853,7 +853,7 @@ namespace TalviBex
             _panelCell = new TableLayoutPanelCellPosition[] { new TableLayoutPanelCellPosition(1, 1), new TableLayoutPanelCellPosition(2, 2), new TableLayoutPanelCellPosition(0, 2) };
             _systemButtons = new JMButton[] { minButton, maxButton, exitButton };
             _playbackButtons = new JMButton[] { previousButton, playButton, stopButton, nextButton, loopSwitch, sequenceSwitch, muteButton, balanceButton };
-            _swichButtons = new JMButton[] { previousPanelButton, nextPanelButton };
+            _switchButtons = new JMButton[] { previousPanelButton, nextPanelButton };
             _tickBars = new TickBar[] { playbackProgress, playbackVolume, playbackBalance };
             _statusLabels = new Control[] { message, playbackPosition, playbackLength };
         }
@@ -1010,7 +1010,7 @@ namespace TalviBex
                 button.BackColor = button.GlossColor = _color.SecondaryTranslucentBackground;
                 button.ForeColor = _color.Secondary;
             }
-            foreach (JMButton button in _swichButtons)
+            foreach (JMButton button in _switchButtons)
             {
                 button.BackColor = Color.Transparent;
                 button.ForeColor = _color.MixedInBright;
@@ -1195,15 +1195,15 @@ namespace TalviBex
             balanceExpandTimer.Start();
         }
 
-        private Decimal _lasBalance;
+        private Decimal _lastBalance;
 
         private void balanceButton_MouseClick(object sender, MouseEventArgs e)
         {
             if (playbackBalance.Value == 0)
-                playbackBalance.Value = _lasBalance;
+                playbackBalance.Value = _lastBalance;
             else
             {
-                _lasBalance = playbackBalance.Value;
+                _lastBalance = playbackBalance.Value;
                 playbackBalance.Value = 0;
             }
         }
