@@ -67,7 +67,7 @@ namespace Tests
             using (ColorationTest form = new ColorationTest())
             {
                 form.Show();
-                BradaRex.Drawing.Coloration c = Reach.Get<BradaRex.Drawing.Coloration>(form, "c");
+                BradaRex.Drawing.Coloration c = Reach.Get<BradaRex.Drawing.Coloration>(form, "coloration");
                 Color before = c.ConvexShadow;
                 for (int i = 0; i < 5 && c.ConvexShadow == before; i++)
                 {

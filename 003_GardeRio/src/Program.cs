@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GardeRio;
 
 namespace GardeRio
 {
@@ -14,7 +13,6 @@ namespace GardeRio
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // The entry point starts MainUI; this test window is not opened here.
             Application.Run(new MainUI());
         }
     }

@@ -21,7 +21,7 @@ namespace GardeRio
         //key must be 16 bytes ,24 bytes or 32 bytes length ASCII character bytes
         //you must create and store the original key by yourself.
         private readonly byte[] KEY = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-        private IPropertyController<TestType> s;
+        private IPropertyController<TestType> controller;
         private string ext;
 
         public PropertyTest()
@@ -29,7 +29,7 @@ namespace GardeRio
             this.InitializeComponent();
             // Matches combo index 0, so save and load work before the user picks a format; the
             // combo starts with no selection.
-            this.s = new BradaRex.FileSystem.PropertyController.XMLPropertyController<TestType>();
+            this.controller = new BradaRex.FileSystem.PropertyController.XMLPropertyController<TestType>();
             this.ext = "XML";
         }
 
@@ -40,20 +40,20 @@ namespace GardeRio
             switch (this.cmbProperty.SelectedIndex)
             {
                 case 0:
-                    this.s = new BradaRex.FileSystem.PropertyController.XMLPropertyController<TestType>();
+                    this.controller = new BradaRex.FileSystem.PropertyController.XMLPropertyController<TestType>();
                     this.ext = "XML";
                     break;
                 case 1:
-                    this.s = new BradaRex.FileSystem.PropertyController.SoapPropertyController<TestType>();
+                    this.controller = new BradaRex.FileSystem.PropertyController.SoapPropertyController<TestType>();
                     // A distinct extension keeps SOAP files from overwriting plain XML ones.
                     this.ext = "SOAP.XML";
                     break;
                 case 2:
-                    this.s = new BradaRex.FileSystem.PropertyController.BinaryPropertyController<TestType>();
+                    this.controller = new BradaRex.FileSystem.PropertyController.BinaryPropertyController<TestType>();
                     this.ext = "BIN";
                     break;
                 case 3:
-                    this.s = new BradaRex.FileSystem.PropertyController.JSONPropertyController<TestType>();
+                    this.controller = new BradaRex.FileSystem.PropertyController.JSONPropertyController<TestType>();
                     this.ext = "JSON";
                     break;
             }
@@ -62,7 +62,7 @@ namespace GardeRio
         private void btnSave_Click(object sender, EventArgs e)
         {
             TestType t = new TestType(this.Doc.Text, this.Number.Value, this.Flag.Checked);
-            this.s.SaveProperty(t, "TEST_OUTPUT." + this.ext, true, null, null);
+            this.controller.SaveProperty(t, "TEST_OUTPUT." + this.ext, true, null, null);
 
         }
 
@@ -70,7 +70,7 @@ namespace GardeRio
         {
             // Reads the file named for the format selected now, so it must have been saved under
             // the same selection.
-            TestType t = this.s.LoadProperty("TEST_OUTPUT." + this.ext, null, null);
+            TestType t = this.controller.LoadProperty("TEST_OUTPUT." + this.ext, null, null);
             if (t == null)
                 return;
             this.Doc.Text = t._doc;
@@ -84,12 +84,12 @@ namespace GardeRio
             TestType t = new TestType(this.Doc.Text, this.Number.Value, this.Flag.Checked);
             // The ".AES" suffix keeps encrypted output apart from the plain file; loading it needs
             // the same KEY.
-            this.s.SaveProperty(t, "TEST_OUTPUT." + this.ext + ".AES", true, new AESEncryptor(), KEY);
+            this.controller.SaveProperty(t, "TEST_OUTPUT." + this.ext + ".AES", true, new AESEncryptor(), KEY);
         }
 
         private void btnDecLoad_Click(object sender, EventArgs e)
         {
-            TestType t = this.s.LoadProperty("TEST_OUTPUT." + this.ext + ".AES", new AESEncryptor(), KEY);
+            TestType t = this.controller.LoadProperty("TEST_OUTPUT." + this.ext + ".AES", new AESEncryptor(), KEY);
             if (t == null)
                 return;
             this.Doc.Text = t._doc;
