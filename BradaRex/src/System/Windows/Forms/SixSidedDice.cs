@@ -21,7 +21,7 @@ namespace System.Windows.Forms
         private System.ComponentModel.IContainer components;
 
         // The number of dots in cell on dice
-        protected float _layoutBlocks = 6;
+        protected float _layoutBlocks = N_BLOCKS;
 
         // The default position of dots in cell at "Normal" style 
         protected static readonly List<Point>[] N_POS = { new List<Point>(new Point[] { new Point(3, 3) }),
@@ -43,7 +43,7 @@ namespace System.Windows.Forms
         protected List<Point>[] _dotPositions = N_POS;
 
         // The size rate of each dot
-        protected float _dotSize = 1.2f;
+        protected float _dotSize = N_SIZE;
 
         // Brushes with different color
         protected SolidBrush _faceBrush = new SolidBrush(Color.White);
@@ -197,15 +197,15 @@ namespace System.Windows.Forms
         {
             if (usingStyle(SixSidedDiceStyle.CompactDots))
             {
-                _layoutBlocks = 4;
+                _layoutBlocks = C_BLOCKS;
                 _dotPositions = C_POS;
-                _dotSize = 0.9f;
+                _dotSize = C_SIZE;
             }
             else
             {
-                _layoutBlocks = 6;
+                _layoutBlocks = N_BLOCKS;
                 _dotPositions = N_POS;
-                _dotSize = 1.2f;
+                _dotSize = N_SIZE;
             }
 
             _round = _layoutBlocks * _roundAngle / 2;

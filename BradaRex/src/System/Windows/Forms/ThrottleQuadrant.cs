@@ -268,8 +268,8 @@ namespace System.Windows.Forms {
             // The inner panel is inset 20 px on each side for the rails and 10 px top and bottom,
             // in control coordinates.
             _innerPanel.X = _panel.X + RAIL_BORDER;
-            _innerPanel.Y = _panel.Y + 10;
-            _innerPanel.Width = _panel.Width - (10 * 4);
+            _innerPanel.Y = _panel.Y + BORDER_SIZE;
+            _innerPanel.Width = _panel.Width - BORDER_SIZE * 2 - RAIL_SIZE * 2;
             _innerPanel.Height = _panel.Height - RAIL_BORDER;
             rebuildPanelBrush();
         }
