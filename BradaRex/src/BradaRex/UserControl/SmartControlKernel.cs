@@ -205,7 +205,7 @@ namespace BradaRex.UserControl
 		{
 			// This compares references, not picture contents. Two distinct but identical images
 			// count as different, which is what lets each state be recognised.
-			return _image.GetValue(_binder, null) == (object)image;
+			return _image.GetValue(_binder, null) == image;
 		}
 
 		private void setBinderImage(Image image)

@@ -381,8 +381,7 @@ namespace System.Windows.Controls
         {
 
             // The image has no Source, so the icon column shows nothing.
-            Image img = new Image();
-            return img;
+            return new Image();
         }
 
         protected TextBlock pathToTextBlock( string path )

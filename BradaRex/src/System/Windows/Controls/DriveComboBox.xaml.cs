@@ -67,8 +67,7 @@ namespace System.Windows.Controls {
         /// The drive type.
         /// </param>
         protected Image typeToImage(DriveType type) {
-            Image result = new Image();
-            return result;
+            return new Image();
         }
         /// <summary>
         /// Drive information to text block.

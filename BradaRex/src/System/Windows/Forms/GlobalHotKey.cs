@@ -265,7 +265,7 @@ namespace System.Windows.Forms
         private uint buildModifier()
         {
             // Example: Ctrl+Shift gives 0x0002 | 0x0004 = 0x0006.
-            return (uint)((_alt ? F_ALT : 0) | (_ctrl ? F_CTRL : 0) | (_shift ? F_SHIFT : 0) | (_win ? F_WIN : 0));
+            return (_alt ? F_ALT : 0) | (_ctrl ? F_CTRL : 0) | (_shift ? F_SHIFT : 0) | (_win ? F_WIN : 0);
         }
 
         [Category("Behavior"), Description("Raised when hotkey combination pressed.")]

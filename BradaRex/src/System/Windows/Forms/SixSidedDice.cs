@@ -282,7 +282,7 @@ namespace System.Windows.Forms
         {
             float size = bigger ? _dotSize * 1.75f : _dotSize;
             float offset = size / 2;
-            g.FillEllipse(b, (float)pt.X - offset, (float)pt.Y - offset, size, size);
+            g.FillEllipse(b, pt.X - offset, pt.Y - offset, size, size);
         }
 
         protected bool usingStyle(SixSidedDiceStyle style)

@@ -207,7 +207,7 @@ namespace System.Windows.Forms {
                 // height, with integer truncation. At 320 px high, top 139 gives 139 * 214 / 278 =
                 // 107.
                 int offset = _bar.Top * _innerPanel.Height / (Height - 10 - _bar.Height);
-                Value = (decimal)ValueSpaceModel.AskValueBySpace(_innerPanel.Height - offset, (double)_innerPanel.Height);
+                Value = (decimal)ValueSpaceModel.AskValueBySpace(_innerPanel.Height - offset, _innerPanel.Height);
                 if (ValueScrolled != null) {
                     // Raised after Value has been assigned.
                     ValueScrolled(Value);
@@ -229,7 +229,7 @@ namespace System.Windows.Forms {
                 }
                 if (ValueScrolling != null) {
                     int offset = _bar.Top * _innerPanel.Height / (Height - 10 - _bar.Height);
-                    decimal value = (decimal)ValueSpaceModel.AskValueBySpace(_innerPanel.Height - offset, (double)_innerPanel.Height);
+                    decimal value = (decimal)ValueSpaceModel.AskValueBySpace(_innerPanel.Height - offset, _innerPanel.Height);
                     // Reports the snapped value without changing Value, so the needle follows the
                     // bar until release.
                     ValueScrolling(normalizeValue(value));
@@ -382,7 +382,7 @@ namespace System.Windows.Forms {
                 }
                 // The model's result is subtracted from the inner height, so larger values sit
                 // higher.
-                int heightBasedOnSpace = _innerPanel.Height - (int)ValueSpaceModel.GetValueInSpace((double)i, (double)_innerPanel.Height);
+                int heightBasedOnSpace = _innerPanel.Height - (int)ValueSpaceModel.GetValueInSpace((double)i, _innerPanel.Height);
                 g.DrawLine(p, 0, heightBasedOnSpace, length, heightBasedOnSpace);
                 if (number != null) {
                     g.DrawString(i.ToString(), number, _calibrationNumBrush, length, heightBasedOnSpace - numberHalfHeight);
@@ -397,7 +397,7 @@ namespace System.Windows.Forms {
             // When idle the bar is moved to match Value. While dragging, the needle follows the
             // bar instead.
             if (_movingBar < 0) {
-                heightBasedOnSpace = _innerPanel.Height - (int)ValueSpaceModel.GetValueInSpace((double)Value, (double)_innerPanel.Height);
+                heightBasedOnSpace = _innerPanel.Height - (int)ValueSpaceModel.GetValueInSpace((double)Value, _innerPanel.Height);
                 _bar.Top = heightBasedOnSpace * (Height - 10 - _bar.Height) / _innerPanel.Height;
             } else {
                 heightBasedOnSpace = _bar.Top * _innerPanel.Height / (Height - 10 - _bar.Height);

@@ -354,7 +354,7 @@ namespace System.Windows.Forms
         {
             // One notch moves Value by one align step. The integer division drops fractions of a
             // notch.
-            Value += (decimal)(e.Delta / DELTA) * ValueAlign;
+            Value += (e.Delta / DELTA) * ValueAlign;
         }
 
         private void _ui_MouseDown(object sender, VForms.MouseEventArgs e)
