@@ -193,7 +193,7 @@ namespace TalviBex.Controls
             // The name column uses the same 100-unit logical height as the bars. This lets names
             // centred at y 25 and 75 line up with the bars spanning 20 to 30 and 70 to 80.
             g.TranslateTransform(0, _barArea.Top);
-            g.ScaleTransform(1, (float)_barArea.Height / HEIGHT);
+            g.ScaleTransform(1, _barArea.Height / HEIGHT);
 
             // HEIGHT is used here as the centre x of the name column, in the unscaled horizontal
             // unit.
@@ -254,7 +254,7 @@ namespace TalviBex.Controls
             _forePen.Width = paintWidth / PEN_RATIO;
 
             g.TranslateTransform(_barArea.Left, _barArea.Top);
-            g.ScaleTransform((float)_barArea.Width / paintWidth, (float)_barArea.Height / HEIGHT);
+            g.ScaleTransform(_barArea.Width / paintWidth, _barArea.Height / HEIGHT);
             g.FillRectangle(_left, start - _config.Left.Skip, LEFT_TOP, _config.Left.Length, BAR_HEIGHT);
             g.FillRectangle(_right, start - _config.Right.Skip, RIGHT_TOP, _config.Right.Length, BAR_HEIGHT);
             _forePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;

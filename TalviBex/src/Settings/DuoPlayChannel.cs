@@ -157,7 +157,7 @@ namespace TalviBex.Settings
             }
 
             // The fractional part of the length is truncated.
-            int length = (int)_player.Length;
+            int length = _player.Length;
             _player.Close();
 
             return length;
