@@ -14,7 +14,7 @@ namespace BradaRex.Internal {
         /// </summary>
         private static readonly GraphicsPath CROSS_PATH, FLAT_PATH;
         private static readonly GraphicsPath QUESTION_PATH;
-        private static readonly GraphicsPath FLOOPY_PATH;
+        private static readonly GraphicsPath FLOPPY_PATH;
 
         // 图像长宽
         private int _size = 24;
@@ -97,9 +97,9 @@ namespace BradaRex.Internal {
             PointF[] flp = new PointF[] { 
                 new PointF(l, l), new PointF(g, l), new PointF(h, r), 
                 new PointF(h, h), new PointF(l, h), new PointF(l, l) };
-            FLOOPY_PATH = new GraphicsPath();
-            FLOOPY_PATH.AddLines(flp);
-            FLOOPY_PATH.CloseFigure();
+            FLOPPY_PATH = new GraphicsPath();
+            FLOPPY_PATH.AddLines(flp);
+            FLOPPY_PATH.CloseFigure();
         }
 
 
@@ -112,11 +112,11 @@ namespace BradaRex.Internal {
                 case IconFactoryType.Null: return getEmptyBitmap();
                 case IconFactoryType.UnknownDrive: return getUnknownDriver();
                 case IconFactoryType.HardDisk: return getHardDisk();
-                case IconFactoryType.RemovableDisk: return getFloopy();
+                case IconFactoryType.RemovableDisk: return getFloppy();
                 case IconFactoryType.DiscDrive: return getDisc();
                 case IconFactoryType.RAMDisk: return getRamDisk();
                 case IconFactoryType.NetworkStorage: return getNetworkStorage();
-                case IconFactoryType.NoRootDrive: return getUnknwonHardDisk();
+                case IconFactoryType.NoRootDrive: return getUnknownHardDisk();
                 case IconFactoryType.CircleFolderOpen: return getCircleFolderOpen();
                 case IconFactoryType.CircleFolderClose: return getCircleFolderClose();
             }
@@ -155,13 +155,13 @@ namespace BradaRex.Internal {
         }
 
         // 软盘
-        private Bitmap getFloopy() {
+        private Bitmap getFloppy() {
             Bitmap result = getEmptyBitmap();
             using (Graphics g = Graphics.FromImage(result)) {
                 g.SmoothingMode = SmoothingMode.HighQuality;
                 g.ScaleTransform(_size, _size);
-                g.FillPath(_content, FLOOPY_PATH);
-                g.DrawPath(_pen, FLOOPY_PATH);
+                g.FillPath(_content, FLOPPY_PATH);
+                g.DrawPath(_pen, FLOPPY_PATH);
 
                 // The shutter outline comes after the body so it sits on top of the filled shape.
                 g.DrawRectangle(_pen, 0.3F, 0.1F, 0.4F, 0.35F);
@@ -247,7 +247,7 @@ namespace BradaRex.Internal {
         }
 
         // 驱动器-未知类型硬盘
-        private Bitmap getUnknwonHardDisk() {
+        private Bitmap getUnknownHardDisk() {
             Bitmap result = getEmptyBitmap();
             using (Graphics g = Graphics.FromImage(result)) {
                 g.SmoothingMode = SmoothingMode.HighQuality;

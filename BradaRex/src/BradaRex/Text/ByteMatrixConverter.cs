@@ -128,7 +128,7 @@ namespace BradaRex.Text
             for (long i = 0; i < bytes.LongLength; i += _lastStride)
             {
                 for (int j = 0; j + 2 < _lastStride; j += 3)
-                    list.Add(conver3BytesTo1Byte(bytes[i + j], bytes[i + j + 1], bytes[i + j + 2]));
+                    list.Add(convert3BytesTo1Byte(bytes[i + j], bytes[i + j + 1], bytes[i + j + 2]));
 
                 if (noPadding)
                     list.RemoveAt(list.Count - 1);
@@ -136,7 +136,7 @@ namespace BradaRex.Text
             return list.ToArray();
         }
 
-        private byte conver3BytesTo1Byte(byte r, byte g, byte b)
+        private byte convert3BytesTo1Byte(byte r, byte g, byte b)
         {
             // 3 to 1
             return (byte)(255 - (r + g + b) / 3);

@@ -324,7 +324,7 @@ namespace BradaRex.WebConfigurator
 					redirection(ctxt.Response, string.Empty);
 					return;
 				case "@CMD":
-					prepairCommand(ctxt.Request.QueryString["command"], ctxt.Response);
+					prepareCommand(ctxt.Request.QueryString["command"], ctxt.Response);
 					return;
 				case "@EXEC_CMD":
 					executeCommand(ctxt.Request.QueryString, ctxt.Response);
@@ -624,7 +624,7 @@ namespace BradaRex.WebConfigurator
 		/// </summary>
 		/// <param name="command">Command name.</param>
 		/// <param name="r">Client request.</param>
-		private void prepairCommand(string command, HttpListenerResponse r)
+		private void prepareCommand(string command, HttpListenerResponse r)
 		{
 			// Command name is empty or is a invalid command.
 			if (command == null || command.Length == 0 || _commands[command] == null)

@@ -92,7 +92,7 @@ namespace BradaRex.FiniteStateMachine.Parser
                     switch( _xml.Name )
                     {
                         case "FiniteStateMachine":
-                            if( _type != null || _start != null ) throw XMLExceptionCreater( "Duplicated difinition of FSM" );
+                            if( _type != null || _start != null ) throw XMLExceptionCreator( "Duplicated difinition of FSM" );
                             _type = parseFSMtype();
                             _start = parseFSMstart();
                             break;
@@ -101,17 +101,17 @@ namespace BradaRex.FiniteStateMachine.Parser
                         case "FinalState":
                             _state = parseState();
                             if( _states.ContainsKey( _state.Name ) )
-                                throw XMLExceptionCreater( "Duplicated state: " + _state.Name );
+                                throw XMLExceptionCreator( "Duplicated state: " + _state.Name );
                             _states.Add( _state.Name, _state );
                             break;
 
                         case "Transition":
-                            if( _state == null ) throw XMLExceptionCreater( "Unexpected transition" );
+                            if( _state == null ) throw XMLExceptionCreator( "Unexpected transition" );
                             _temp.Add( parseTransition() );
                             break;
 
                         default:
-                            throw XMLExceptionCreater( "Unknown tag: " + _xml.Name );
+                            throw XMLExceptionCreator( "Unknown tag: " + _xml.Name );
                     }
                 }
             }
@@ -120,9 +120,9 @@ namespace BradaRex.FiniteStateMachine.Parser
         private string parseFSMtype()
         {
             string type = _xml.GetAttribute( "type" );
-            if( type == null || type == string.Empty ) throw XMLExceptionCreater( "FSM type not defined" );
+            if( type == null || type == string.Empty ) throw XMLExceptionCreator( "FSM type not defined" );
             if( type != typeof(T).ToString() )
-                throw XMLExceptionCreater( "FSM type not matched, T is " + typeof( T ).ToString() + " but type is " + type );
+                throw XMLExceptionCreator( "FSM type not matched, T is " + typeof( T ).ToString() + " but type is " + type );
 
             return type;
         }
@@ -130,7 +130,7 @@ namespace BradaRex.FiniteStateMachine.Parser
         private string parseFSMstart()
         {
             string start = _xml.GetAttribute( "start" );
-            if( start == null || start == string.Empty ) throw XMLExceptionCreater( "FSM start not defined" );
+            if( start == null || start == string.Empty ) throw XMLExceptionCreator( "FSM start not defined" );
             
             return start;
         }
@@ -138,7 +138,7 @@ namespace BradaRex.FiniteStateMachine.Parser
         private State<T> parseState()
         {
             string name = _xml.GetAttribute( "name" );
-            if( name == null || name == string.Empty ) throw XMLExceptionCreater( "State name not defined" );
+            if( name == null || name == string.Empty ) throw XMLExceptionCreator( "State name not defined" );
             
             string remark = _xml.GetAttribute( "remark" );
 
@@ -156,16 +156,16 @@ namespace BradaRex.FiniteStateMachine.Parser
                 token = (T)Convert.ChangeType( _xml.GetAttribute( "token" ), typeof( T ) );
             }
             catch( FormatException excep ) {
-                throw XMLExceptionCreater( "Token conversion failed", excep );
+                throw XMLExceptionCreator( "Token conversion failed", excep );
             }
             catch( Exception excep ) {
-                throw XMLExceptionCreater( "Unknown token error, see also inner exception", excep );
+                throw XMLExceptionCreator( "Unknown token error, see also inner exception", excep );
             }
             
-            if( token == null ) throw XMLExceptionCreater( "Invalid token" );
+            if( token == null ) throw XMLExceptionCreator( "Invalid token" );
                 
             string target = _xml.GetAttribute( "target" );
-            if( target == null || target == string.Empty ) throw XMLExceptionCreater( "Invalid target" );
+            if( target == null || target == string.Empty ) throw XMLExceptionCreator( "Invalid target" );
                 
             string remark = _xml.GetAttribute( "remark" );
 
@@ -198,7 +198,7 @@ namespace BradaRex.FiniteStateMachine.Parser
             return fsm;
         }
 
-        private XmlException XMLExceptionCreater( string msg, Exception inner = null )
+        private XmlException XMLExceptionCreator( string msg, Exception inner = null )
         {
             return new XmlException( msg + " @" + _xml.LineNumber + ":" + _xml.LinePosition, inner );
         }

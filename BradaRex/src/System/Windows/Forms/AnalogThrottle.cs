@@ -227,10 +227,10 @@ namespace System.Windows.Forms
             int lowInteger = (int)(value / ValueAlign);
 
             decimal lowAlign = ValueAlign * lowInteger;
-            decimal hightAlign = ValueAlign * (value > 0 ? lowInteger + 1 : lowInteger - 1);
+            decimal highAlign = ValueAlign * (value > 0 ? lowInteger + 1 : lowInteger - 1);
 
             // Ties round away from zero: with align 5, 12.5 gives 15 and -12.5 gives -15.
-            return (Math.Abs(hightAlign - value) <= Math.Abs(lowAlign - value) ? hightAlign : lowAlign);
+            return (Math.Abs(highAlign - value) <= Math.Abs(lowAlign - value) ? highAlign : lowAlign);
         }
 
         /// <summary>

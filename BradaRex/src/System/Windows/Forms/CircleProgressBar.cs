@@ -409,10 +409,10 @@ namespace System.Windows.Forms
 			switch (this._style) {
 				case ProgressBarStyle.Blocks:
 				case ProgressBarStyle.Marquee:
-					drawBlockedCirclePrgressBar(e.Graphics);
+					drawBlockedCircleProgressBar(e.Graphics);
 					break;
 				case ProgressBarStyle.Continuous:
-					drawCirclePrgressBar(e.Graphics);
+					drawCircleProgressBar(e.Graphics);
 					break;
 			}
 			e.Graphics.Transform = orgTrans;	//transform back.
@@ -423,7 +423,7 @@ namespace System.Windows.Forms
 		/// Draw the block progress bar.
 		/// </summary>
 		/// <param name="g">Graphics to be used to draw.</param>
-		private void drawBlockedCirclePrgressBar(Drawing.Graphics g)
+		private void drawBlockedCircleProgressBar(Drawing.Graphics g)
 		{
 			//8 offsets for x and y. 
 			float[] pxs = new float[] {2.5f,  1, -1, -2.5f, -2.5f, -1, 1,  2.5f};	//2.5 = 8 * Sin(30)
@@ -458,7 +458,7 @@ namespace System.Windows.Forms
 		/// Draw the block progress bar.
 		/// </summary>
 		/// <param name="g">Graphics to be used to draw.</param>
-		private void drawCirclePrgressBar(Drawing.Graphics g)
+		private void drawCircleProgressBar(Drawing.Graphics g)
 		{
 			System.Drawing.Size sz = this.Size - new System.Drawing.Size(2, 2);
 			System.Drawing.Rectangle r = new System.Drawing.Rectangle(0, 0, sz.Width, sz.Height);

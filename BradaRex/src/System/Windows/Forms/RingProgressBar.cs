@@ -397,13 +397,13 @@ namespace System.Windows.Forms
             e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
             e.Graphics.CompositingQuality = CompositingQuality.HighQuality;
 
-            drawRingPrgressBar(e.Graphics);
+            drawRingProgressBar(e.Graphics);
 
             e.Graphics.Transform = mat;
             base.OnPaint(e);
         }
 
-        private void drawRingPrgressBar(Graphics g)
+        private void drawRingProgressBar(Graphics g)
         {
 
             Size paintSize = this.Size - new Size(2, 2);
